@@ -997,7 +997,7 @@ namespace Grib2Tools
                                 ".CSV";
                     }
 
-                    if (System.IO.File.Exists(sTime) == true)
+                    if (System.IO.File.Exists(sTime) == true && bHEADER_FLAG == true)
                     {
                         wWriteData = new StringBuilder();
                         wWriteData.Append(wWriteDateTime);

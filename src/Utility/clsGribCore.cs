@@ -271,6 +271,16 @@ namespace Grib2Tools
         }
 
         /// <summary>
+        /// ヘッダ年区分の取得（閏年周期 1:閏年 2～4:閏年後1～3年目）
+        /// </summary>
+        public static int Get_Headers_31()
+        {
+            int wYear = 0;
+            int.TryParse(gGrib_DateYYYY.Trim(), out wYear);
+            return (wYear % 4) + 1;
+        }
+
+        /// <summary>
         /// 矩形データ出力
         /// </summary>
         /// <param name="aFileName">出力ファイル名</param>

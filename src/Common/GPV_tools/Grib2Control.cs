@@ -177,8 +177,8 @@ namespace Grib2Tools
                 if (aMeshType == 1)                                  //第一地域メッシュ
                 {
 
-                    gDKeidoCntMESH = 80;
-                    gDIdoCntMESH = 80;
+                    gDKeidoCnt = gDKeidoCntMESH = 80;
+                    gDIdoCnt = gDIdoCntMESH = 80;
 
                     string strWriteData = gGrib_DateTime.Replace(" ", ",").Trim();
                     string work_Output_FileNAME = "";
@@ -252,8 +252,8 @@ namespace Grib2Tools
                                 //Mesh1 NHM出力
                                 gKeidoDataSt_DEF_MESH1 = gKeido_XYData_MESH[SKeidoIDX] + gKeido_Dt_MESH * 0.5;
                                 gIdoDataSt_DEF_MESH1 = gIdo_XYData_MESH[SIdoIDX] - gIdo_Dt_MESH * 0.5;
-                                gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EIdoIDX] + gKeido_Dt_MESH * 0.5;
-                                gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EKeidoIDX] - gIdo_Dt_MESH * 0.5;
+                                gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EKeidoIDX] + gKeido_Dt_MESH * 0.5;
+                                gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EIdoIDX] - gIdo_Dt_MESH * 0.5;
                                 if (START_APPEND1)
                                 {
                                     outFile = new StreamWriter(Output_FileNAME, START_APPEND1, System.Text.Encoding.Default);
@@ -329,8 +329,8 @@ namespace Grib2Tools
                 else if (aMeshType == 2)                              //第二地域メッシュ
                 {
 
-                    gDKeidoCntMESH = 80;
-                    gDIdoCntMESH = 80;
+                    gDKeidoCnt = gDKeidoCntMESH = 80;
+                    gDIdoCnt = gDIdoCntMESH = 80;
 
                     string strWriteData = gGrib_DateTime.Replace(" ", ",").Trim();
                     string work_Output_FileNAME = "";
@@ -410,8 +410,8 @@ namespace Grib2Tools
 
                                     gKeidoDataSt_DEF_MESH1 = gKeido_XYData_MESH[SKeidoIDX] + gKeido_Dt_MESH * 0.5;
                                     gIdoDataSt_DEF_MESH1 = gIdo_XYData_MESH[SIdoIDX] - gIdo_Dt_MESH * 0.5;
-                                    gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EIdoIDX] + gKeido_Dt_MESH * 0.5;
-                                    gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EKeidoIDX] - gIdo_Dt_MESH * 0.5;
+                                    gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EKeidoIDX] + gKeido_Dt_MESH * 0.5;
+                                    gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EIdoIDX] - gIdo_Dt_MESH * 0.5;
 
 
                                     if (START_APPEND1)
@@ -513,8 +513,8 @@ namespace Grib2Tools
                 else if (aMeshType == 3)                            //第三地域メッシュ
                 {
 
-                    gDKeidoCntMESH = 80;
-                    gDIdoCntMESH = 80;
+                    gDKeidoCnt = gDKeidoCntMESH = 80;
+                    gDIdoCnt = gDIdoCntMESH = 80;
 
                     string strWriteData = gGrib_DateTime.Replace(" ", ",").Trim();
                     string work_Output_FileNAME = "";
@@ -594,8 +594,8 @@ namespace Grib2Tools
                                     //Mesh3 NHM出力
                                     gKeidoDataSt_DEF_MESH1 = gKeido_XYData_MESH[SKeidoIDX] + gKeido_Dt_MESH * 0.5;
                                     gIdoDataSt_DEF_MESH1 = gIdo_XYData_MESH[SIdoIDX] - gIdo_Dt_MESH * 0.5;
-                                    gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EIdoIDX] + gKeido_Dt_MESH * 0.5;
-                                    gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EKeidoIDX] - gIdo_Dt_MESH * 0.5;
+                                    gKeidoDataEd_DEF_MESH1 = gKeido_XYData_MESH[EKeidoIDX] + gKeido_Dt_MESH * 0.5;
+                                    gIdoDataEd_DEF_MESH1 = gIdo_XYData_MESH[EIdoIDX] - gIdo_Dt_MESH * 0.5;
 
                                     if (START_APPEND1)
                                     {

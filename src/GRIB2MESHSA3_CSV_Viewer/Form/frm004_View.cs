@@ -214,8 +214,8 @@ namespace GRIB2AppTools {
                     Lng_Rate = (PictureBox1.Image.Width - 2) / (lonLeft - lonRight);
                     Lat_Rate = (PictureBox1.Image.Height - 2) / (eTop - eLeft);
 
-                    numLatGridCount = new int[clsGRIBCore.gIdo_Cnt - 1];
-                    numLngGridCount = new int[clsGRIBCore.gKeido_Cnt - 1];
+                    numLatGridCount = new int[clsGRIBCore.gIdo_Cnt];
+                    numLngGridCount = new int[clsGRIBCore.gKeido_Cnt];
 
                     BoxSize_Width = clsCommon.gVIEW_BoxSize;
                     BoxSize_Height = clsCommon.gVIEW_BoxSize;

@@ -325,7 +325,7 @@ namespace Grib2Tools
 
                     inputStr = sr.ReadLine(); // ydimension
                     WordArray = inputStr.Split(',');
-                    gIdo_Start = (float)float.Parse(WordArray[1].Trim());
+                    gIdo_Start = double.Parse(WordArray[1].Trim());
 
                     inputStr = sr.ReadLine(); // Y成分細分値
                     WordArray = inputStr.Split(',');
@@ -337,7 +337,7 @@ namespace Grib2Tools
 
                     inputStr = sr.ReadLine(); // xdimension
                     WordArray = inputStr.Split(',');
-                    gKeido_Start = (float)float.Parse(WordArray[1].Trim());
+                    gKeido_Start = double.Parse(WordArray[1].Trim());
 
                     inputStr = sr.ReadLine(); // X成分細分値
                     WordArray = inputStr.Split(',');
@@ -374,14 +374,14 @@ namespace Grib2Tools
                     Parallel.For(1, WordArray.Length, i =>
                     {
                         string str = WordArray[i].Trim();
-                        gKeido_XYData[i - 1] = str.Length > 0 ? (float)float.Parse(str) : 0.0f;
+                        gKeido_XYData[i - 1] = str.Length > 0 ? double.Parse(str) : 0.0;
                     });
                     LineIndex = 0;
                     while (sr.Peek() > -1)
                     {
                         inputStr = sr.ReadLine();
                         WordArray = inputStr.Split(',');
-                        gIdo_XYData[LineIndex] = (float)float.Parse(WordArray[0].Trim()); // Y軸緯度
+                        gIdo_XYData[LineIndex] = double.Parse(WordArray[0].Trim()); // Y軸緯度
 
                         for (int i = 1; i < WordArray.Length; i++)
                         {
@@ -395,7 +395,7 @@ namespace Grib2Tools
                                 else
                                 {
                                     
-                                    gGrib_Data[LineIndex, i - 1] = (float)float.Parse(WordArray[i].Trim()); 
+                                    gGrib_Data[LineIndex, i - 1] = double.Parse(WordArray[i].Trim()); 
                                 }
                             }
                             catch (Exception ex)
@@ -408,6 +408,11 @@ namespace Grib2Tools
 
                         LineIndex++;
                     }
+                    // 実際に読み込んだ範囲（格子数　終了緯度経度）
+                    gIdo_Cnt = LineIndex;
+                    gKeido_Cnt = WordArray.Length - 1;
+                    gIdo_End = gIdo_XYData[gIdo_Cnt - 1];
+                    gKeido_End = gKeido_XYData[gKeido_Cnt - 1];
                     inputStr = null;
                     WordArray = null;
                 }

@@ -7,6 +7,8 @@ namespace Grib2Tools
   {
     private sealed partial class d
     {
+      public string wWriteOutFile;
+
       public void h()
       {
         StringBuilder stringBuilder = new StringBuilder();

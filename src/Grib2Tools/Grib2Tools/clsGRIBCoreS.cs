@@ -95,8 +95,8 @@ namespace Grib2Tools
         public static double[] gIdo_XYData_MESH;
         public static double[] gKeido_XYData_MESH;
 
-        public static int gIdo_Cnt_MESH = 0;
-        public static int gKeido_Cnt_MESH = 0;
+        public static int gIdo_Cnt_MESH = 3360;
+        public static int gKeido_Cnt_MESH = 2560;
 
         public static double gIdo_Delta_MESH = 0;
         public static double gKeido_Delta_MESH = 0;
@@ -312,7 +312,7 @@ namespace Grib2Tools
         public static string gCSV_DATA_FILE = "";
         public  static string gCSV_MOVE_FILE = "";
         
-        public static bool gEXEC_Stop_Flag = false;
+        public static bool gEXEC_Stop_Flag { get { return GRIB2AppTools.clsCommon.gEXEC_Stop_Flag; } set { GRIB2AppTools.clsCommon.gEXEC_Stop_Flag = value; } }
 
         public static string glblDateStStr = "";
         public static string glblDateEdStr = "";
@@ -684,8 +684,11 @@ namespace Grib2Tools
 
                     int aSELECT = 0;
 
-                    GRIB2_SELECT_ProcessDelegate OL = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataS);
-                    int iRet = OL.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, aCSVOutType);
+                    GRIB2_SELECT_ProcessDelegate OL = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataTM);   // 0:緯度x経度
+                    if (aCSVOutType == 1) OL = Write_GRIB2_DataTMIDO;                                           // 1:緯度
+                    if (aCSVOutType == 2) OL = Write_GRIB2_DataTMKEIDO;                                         // 2:経度
+                    int iRet = OL.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, 1);
+                    if (iRet == 0 && aCSVOutType == 0) iRet = Write_GRIB2_DataTM_TIME(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, 1);
                     if (iRet != 0)
                     {
                         throw new NotSupportedException("Grib2 failed to find data of record");

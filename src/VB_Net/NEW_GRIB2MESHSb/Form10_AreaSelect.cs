@@ -1200,7 +1200,12 @@ namespace GRIB2AppTools
 
                                     case 1:
                                         {
-                                            if (pDATA_CONV_TIMETYPE == 0)
+                                            if (Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG == 1)
+                                            {
+                                                Grib2Tools.clsGRIBCore.Core_Read_CSV_DataFileS_OutType = pDATA_CONV_TIMETYPE;
+                                                Grib2Tools.clsGRIBCore.Core_Read_CSV_DataFileS(Grib2Tools.clsGribDataType.GRIB_PROGTYPE_NUMBER, bFile, bOutFile, 1, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End);
+                                            }
+                                            else if (pDATA_CONV_TIMETYPE == 0)
                                             {
                                                 Grib2Tools.clsGRIBCore.Core_Read_GRIB2_DataFileTM(bFile, bOutFile, getFileNums, gStart, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End);
                                             }

@@ -5,6 +5,7 @@ namespace Grib2Tools
     [System.Runtime.InteropServices.ComVisible( false )]
     public class clsGribDataType
     {
+        public enum GRIB_DataType { D_Rain1h = 1, D_Rain20m_narrowrange = 2, D_Rain10m_narrowrange = 3, D_Rain10m_Add_narrowrange = 4, D_Rain20m_Add_narrowrange = 5, D_Rain5m_Add_narrowrange = 6, D_Level_Value = 7, D_Level_Value2 = 8, D_Level_Value3 = 9, D_Level_Value24_narrowrange = 10, D_Level_Value24 = 11 }
         public static int GRIB_PROGTYPE_NUMBER = (int) 9;
         public static int GRIB_PROGTYPE_ERROR = (int) 0;
         public static int GRIB_DATATYPE_NUMBER = (int) 1;

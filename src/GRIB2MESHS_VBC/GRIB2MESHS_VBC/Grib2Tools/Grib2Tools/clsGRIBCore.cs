@@ -747,6 +747,11 @@ namespace Grib2Tools
             return System.IO.Path.GetFileNameWithoutExtension(aPath);
         }
 
+        public static string Get_File_Extension(string aPath)
+        {
+            return System.IO.Path.GetExtension(aPath).TrimStart('.');
+        }
+
         public static string Get_Path_Root(string aPath)
         {
             return System.IO.Path.GetPathRoot(aPath);

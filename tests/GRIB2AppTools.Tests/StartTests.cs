@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using Grib2Tools;
@@ -9,22 +8,6 @@ namespace GRIB2AppTools.Tests
     /// <summary>The main menu as Program.Main runs it (J1, J2) and its licence gate (J16).</summary>
     public class StartTests
     {
-        /// <summary>Answers the message boxes that the next clicks show; gives their captions.</summary>
-        static Timer Answer(DialogResult answer, List<string> captions)
-        {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-                {
-                    captions.Add(box.Text);
-                    box.DialogResult = answer;
-                }
-            };
-            timer.Start();
-            return timer;
-        }
-
         [Fact]
         public void MainMenu_OpensAsTheTrialAndRefusesTheLicensedItems()   // J1, J16
         {
@@ -37,10 +20,11 @@ namespace GRIB2AppTools.Tests
                 Assert.Contains("5339", clsCommon.gDEF_Mesh1Code);
                 Assert.True(System.IO.Directory.Exists(clsGRIBCore.Get_UserPath()));
 
-                var captions = new List<string>();
-                using (Answer(DialogResult.OK, captions))
+                using (var driver = new FormDriver().Answer(DialogResult.OK))
+                {
                     form.btnInfo.PerformClick();
-                Assert.Equal(new[] { "「お試し版」" }, captions);
+                    Assert.Equal(new[] { "「お試し版」" }, driver.Titles);
+                }
                 Assert.Empty(Application.OpenForms.OfType<frm001_Grib2Info>());
             }
         }
@@ -50,14 +34,14 @@ namespace GRIB2AppTools.Tests
         {
             var form = new frm000_main();
             form.Show();
-            var captions = new List<string>();
-            using (Answer(DialogResult.Cancel, captions))
+            using (var driver = new FormDriver().Answer(DialogResult.Cancel).Answer(DialogResult.OK))
+            {
                 form.btnQuit.PerformClick();
-            Assert.False(form.IsDisposed);
-            using (Answer(DialogResult.OK, captions))
+                Assert.False(form.IsDisposed);
                 form.btnQuit.PerformClick();
-            Assert.Equal(new[] { "終了確認", "終了確認" }, captions);
-            Assert.True(form.IsDisposed);
+                Assert.Equal(new[] { "終了確認", "終了確認" }, driver.Titles);
+                Assert.True(form.IsDisposed);
+            }
         }
     }
 }

@@ -500,6 +500,8 @@ namespace GRIB2AppTools
                     cmbOutType.Items.Clear();
                     cmbOutType.Items.Add("指定範囲の緯度経度マトリックス出力(日付_時間.CSV)");
                     cmbOutType.Items.Add("指定範囲の時系列出力");
+                    if (clsCommon.gDEF_MESH_MODULE_ONOFF_FLAG)
+                        cmbOutType.Items.Add("基準地域メッシュ(1/2/3次)単位時系列(1次メッシュ番号.CSV)");
                     cmbOutType.SelectedIndex = 0;
                 }
             }
@@ -889,7 +891,7 @@ namespace GRIB2AppTools
                     {
                         lblMsgEd.Text = eDateDt.ToString("yyyy/MM/dd HH:mm:ss");
                         // メッシュタイプの表示
-                        if (clsCommon.gDEF_MESH_MODULE_ONOFF_FLAG == true)
+                        if (clsCommon.gDEF_MESH_MODULE_ONOFF_FLAG == true && cmbOutType.SelectedIndex == 2)
                         {
                             lblMeshType.Text = "1次/2次/3次メッシュ";
                             if (clsCommon.gDEF_MESH_TYPE == 1)

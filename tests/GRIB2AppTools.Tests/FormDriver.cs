@@ -8,32 +8,39 @@ namespace GRIB2AppTools.Tests
     /// <summary>Acts on the forms that a click opens (modal dialogs, message boxes), one step each, in order.</summary>
     sealed class FormDriver : IDisposable
     {
-        readonly Queue<KeyValuePair<string, Action<Form>>> steps = new Queue<KeyValuePair<string, Action<Form>>>();
-        readonly Timer timer = new Timer { Interval = 100 };
+        readonly Queue<Action<Form>> steps = new Queue<Action<Form>>();
+        readonly List<Timer> timers = new List<Timer>();
         readonly Dictionary<Form, DateTime> seen = new Dictionary<Form, DateTime>();
+        readonly HashSet<Form> busy = new HashSet<Form>();
+        readonly DateTime deadline = DateTime.Now.AddSeconds(120);
         /// <summary>The titles of the forms acted on (a message box's caption).</summary>
         public readonly List<string> Titles = new List<string>();
 
-        public FormDriver()
+        /// <summary>A step has a timer of its own: a timer does not tick again while its step's click has not returned.</summary>
+        public FormDriver Then(string formType, Action<Form> action)
         {
+            steps.Enqueue(action);
+            var timer = new Timer { Interval = 100 };
             timer.Tick += (s, e) =>
             {
-                if (steps.Count == 0) return;
-                var step = steps.Peek();
-                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == step.Key && f.Visible);
-                if (form == null) return;
+                if (steps.Count == 0 || steps.Peek() != action) return;
+                if (DateTime.Now > deadline)   // a step that never comes: end every dialog, the test fails on Done
+                {
+                    foreach (Form open in Application.OpenForms.Cast<Form>().ToArray()) open.DialogResult = DialogResult.Cancel;
+                    return;
+                }
+                Form form = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.GetType().Name == formType && f.Visible);
+                if (form == null || busy.Contains(form)) return;   // busy: a click on it has not returned yet
                 if (!seen.ContainsKey(form)) seen[form] = DateTime.Now;
                 if ((DateTime.Now - seen[form]).TotalSeconds < 0.5) return;   // let its Load end
                 steps.Dequeue();
                 Titles.Add(form.Text);
-                step.Value(form);   // may open the next modal form: the timer goes on ticking inside it
+                busy.Add(form);
+                try { action(form); }
+                finally { busy.Remove(form); }
             };
             timer.Start();
-        }
-
-        public FormDriver Then(string formType, Action<Form> action)
-        {
-            steps.Enqueue(new KeyValuePair<string, Action<Form>>(formType, action));
+            timers.Add(timer);
             return this;
         }
 
@@ -45,7 +52,7 @@ namespace GRIB2AppTools.Tests
 
         public bool Done { get { return steps.Count == 0; } }
 
-        public void Dispose() { timer.Dispose(); }
+        public void Dispose() { timers.ForEach(t => t.Dispose()); }
 
         public static T Field<T>(Form form, string name)
         {

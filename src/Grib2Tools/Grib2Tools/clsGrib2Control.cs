@@ -84,94 +84,30 @@ namespace Grib2Tools
         //***************************************************************/
         public static bool GRIB2_ReadData(string aInFile, int aSkipCnt, int aInfoFlag, int aX)
         {
-            bool ret = false;
-
             try
             {
                 GRIB2LOG_DATA = new StringBuilder();
 
-                ret = GRIB2_Initialize(aInFile);
-                if (!ret)
-                {
-                    GRIB2_CloseFile();
-                    return false;
-                }
+                if (!GRIB2_Initialize(aInFile)) return false;
 
                 int i = 0;
 
-                bool flag = true;
-                bool flag2 = true;
-                bool b;
+                bool flag = true;   // 第０節・第１節から
+                bool flag2 = true;  // 第２節・第３節から
 
                 SECTION4_COUNTS = 0;
 
                 while (raf.Position < raf.Length)
                 {
-                    if (flag)
-                    {
-                        ret = Grib2Section0.Read_Section0(raf);
-                        if (!ret)
-                        {
-                            GRIB2_CloseFile();
-                            return false;
-                        }
-
-                        ret = Grib2Section1.Read_Section1(raf);
-                        if (!ret)
-                        {
-                            GRIB2_CloseFile();
-                            return false;
-                        }
-                    }
-
+                    if (flag && !(Grib2Section0.Read_Section0(raf) && Grib2Section1.Read_Section1(raf))) return false;
                     flag = false;
 
-                    if (flag2)
-                    {
-                        ret = Grib2Section2.Read_Section2(raf);
-                        if (!ret)
-                        {
-                            GRIB2_CloseFile();
-                            return false;
-                        }
+                    if (flag2 && !(Grib2Section2.Read_Section2(raf) && Grib2Section3.Read_Section3(raf))) return false;
 
-                        ret = Grib2Section3.Read_Section3(raf);
-                        if (!ret)
-                        {
-                            GRIB2_CloseFile();
-                            return false;
-                        }
-                    }
-
-                    ret = Grib2Section4.Read_Section4(raf);
-                    if (!ret)
-                    {
-                        GRIB2_CloseFile();
-                        return false;
-                    }
-
+                    if (!Grib2Section4.Read_Section4(raf)) return false;
                     SECTION4_COUNTS++;
 
-                    ret = Grib2Section5.Read_Section5(raf);
-                    if (!ret)
-                    {
-                        GRIB2_CloseFile();
-                        return false;
-                    }
-
-                    ret = Grib2Section6.Read_Section6(raf);
-                    if (!ret)
-                    {
-                        GRIB2_CloseFile();
-                        return false;
-                    }
-
-                    ret = Grib2Section7.Read_Section7(raf, false);
-                    if (!ret)
-                    {
-                        GRIB2_CloseFile();
-                        return false;
-                    }
+                    if (!(Grib2Section5.Read_Section5(raf) && Grib2Section6.Read_Section6(raf) && Grib2Section7.Read_Section7(raf, false))) return false;
 
                     GRIB2LOG_DATA.AppendFormat("------------ Record count: {0} ------------", i + 1);
                     GRIB2LOG_DATA.Append(Environment.NewLine);
@@ -180,7 +116,6 @@ namespace Grib2Tools
                     {
                         GRIB2LOG_DATA.AppendFormat("------------ ending 7777 missing ----------", new object[0]);
                         GRIB2LOG_DATA.Append(Environment.NewLine);
-                        raf.Seek(0, SeekOrigin.Begin);
                         break;
                     }
 
@@ -206,48 +141,40 @@ namespace Grib2Tools
 
                         if (s0 == 3)
                         {
-                            flag = false;
                             flag2 = true;
                         }
                         else if (s0 == 4)
                         {
-                            flag = false;
                             flag2 = false;
+                        }
+                        else if (Grib2Section8.Read_Section8(raf))
+                        {
+                            //read sect 0,1, and 2 on next loop
+                            flag = true;
+                            flag2 = true;
                         }
                         else
                         {
-                            b = Grib2Section8.Read_Section8(raf);
-                            if (b)
-                            {
-                                //read sect 0,1, and 2 on next loop
-                                flag = true;
-                                flag2 = true;
-                            }
-                            else
-                            {
-                                GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------", new object[0]);
-                                GRIB2LOG_DATA.Append(Environment.NewLine);
-
-                                GRIB2_CloseFile();
-                                return false;
-                            }
+                            GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------", new object[0]);
+                            GRIB2LOG_DATA.Append(Environment.NewLine);
+                            return false;
                         }
                     }
 
                     i++;
                 }
 
-                GRIB2_CloseFile();
-                ret = true;
+                return true;
             }
             catch (Exception ex)
             {
                 string aErr = ex.Message;
-                GRIB2_CloseFile();
-                ret = false;
+                return false;
             }
-
-            return ret;
+            finally
+            {
+                GRIB2_CloseFile();
+            }
         }
 
         //***************************************************************/

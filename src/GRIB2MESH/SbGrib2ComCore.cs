@@ -244,6 +244,7 @@ namespace Grib2Tools
                         ret_val = Make_Time_Data(ref gGRIB_TimeTable);
                         if (ret_val != 0)
                         {
+                            clsGrib2Control.GRIB2_CloseFile();
                             return (-1);
                         }
 
@@ -254,6 +255,7 @@ namespace Grib2Tools
                         ret_val = FileRead_GRIB2_HeaderDataCore();
                         if (ret_val != 0)
                         {
+                            clsGrib2Control.GRIB2_CloseFile();
                             return (-2);
                         }
 
@@ -298,6 +300,7 @@ namespace Grib2Tools
                 {
                     string msg = ex.Message;
                     ERROR_CODE = 9040;
+                    clsGrib2Control.GRIB2_CloseFile();
                     return (-9999);
                 }
             }
@@ -386,9 +389,12 @@ namespace Grib2Tools
             //
             // マルチタスクを実行する
             //
+            int wThreadRet = 0;
             try
             {
                 ThreadStart wThreadStart = new ThreadStart(delegate ()
+                {
+                try
                 {
 
                     double wIdo = gIdo_XYData[0];
@@ -481,7 +487,7 @@ namespace Grib2Tools
                                         bw_out.Write(wWriteDateTime);
                                         iCnt++;
                                     }
-                                    bw_out.Write(gGrib_Data[J_CNT, I_CNT]);
+                                    bw_out.Write(gGrib_Data[I_CNT, J_CNT]);
                                     wKeido = wKeido + 0.0125;
                                 }
 
@@ -490,14 +496,15 @@ namespace Grib2Tools
                                 {
                                     break;
                                 }
-                                wIdo = wIdo + 0.008333;
-                                wKeido = 133.98;
+                                wIdo = wIdo + gIdo_Dt;
+                                wKeido = gKeido_XYData[0];
                             }
                         }
                         catch (Exception e1)　// 一般的な例外が発生した場合
                         {
                             string wERR_MSG = e1.Message.ToString();
                             ERROR_CODE = 9080;
+                            wThreadRet = -4;
                             bw_out.Close();
                             bw_out.Dispose();
                             fs_out.Close();
@@ -510,6 +517,13 @@ namespace Grib2Tools
                         fs_out.Dispose();
                     }
 
+                }
+                catch (Exception e2)　// スレッド内の例外はここで受ける
+                {
+                    string wERR_MSG = e2.Message.ToString();
+                    ERROR_CODE = 9070;
+                    wThreadRet = -4;
+                }
                 }); //------匿名メソッドにて記述
 
                 Thread wThread = new Thread(wThreadStart);
@@ -524,7 +538,7 @@ namespace Grib2Tools
                 ERROR_CODE = 9070;
                 return (-4);
             }
-            return (0);
+            return (wThreadRet);
         }
 
         //
@@ -746,7 +760,7 @@ namespace Grib2Tools
                 wWriteData.Append("格子間隔," + String.Format("{0:###0.######0}", gIdo_Dt).Trim());
                 wWriteData.Append(Environment.NewLine);
 
-                wWriteData.Append("格子数  ," + gIdo_Cnt.ToString().Trim());
+                wWriteData.Append("格子数  ," + (wIdoE_IndexNo - wIdoS_IndexNo + 1).ToString().Trim());
                 wWriteData.Append(Environment.NewLine);
                 
                 //----------------------------------
@@ -758,7 +772,7 @@ namespace Grib2Tools
                 wWriteData.Append("格子間隔," + String.Format("{0:###0.######0}", gKeido_Dt).Trim());
                 wWriteData.Append(Environment.NewLine);
 
-                wWriteData.Append("格子数  ," + gKeido_Cnt.ToString().Trim());
+                wWriteData.Append("格子数  ," + (wKeidoE_IndexNo - wKeidoS_IndexNo + 1).ToString().Trim());
                 wWriteData.Append(Environment.NewLine);
                 
                 //----------------------------------------

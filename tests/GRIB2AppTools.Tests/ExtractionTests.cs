@@ -133,6 +133,84 @@ namespace GRIB2AppTools.Tests
         }
 
         [Fact]
+        public void MatrixPerTime_HeaderStatesTheCountsOfTheWrittenArea()   // J7
+        {
+            string dir = Grib2Builder.TempDir(), o = Path.Combine(dir, "out");
+            Run(HourlyFiles(dir, 1), o, "DATA_MATRIX", 0, 0, true);
+            string[] m = Lines(o + "/DATA_MATRIX/2025/01/01/20250101_090000.CSV");
+            Assert.Equal(new[] { "初期緯度,35.9916670", "格子数  ,2", "初期経度,139.0125000", "格子数  ,2" }, new[] { m[1], m[3], m[4], m[6] });
+        }
+
+        [Fact]
+        public void CsvInput_ReadsAMatrixCsvEndingInABlankLineOrAShortRow()   // J12
+        {
+            string dir = Grib2Builder.TempDir(), o = Path.Combine(dir, "out");
+            Run(HourlyFiles(dir, 1), o, "DATA_MATRIX", 0, 0, true);
+            string csv = o + "/DATA_MATRIX/2025/01/01/20250101_090000.CSV";
+            string[] m = Lines(csv);
+            foreach (string[] lines in new[] { m.Concat(new[] { "" }).ToArray(), m.Take(9).Concat(new[] { "35.9833340,-1" }).ToArray() })
+            {
+                File.WriteAllLines(csv, lines, System.Text.Encoding.Default);
+                clsGRIBCore.gIdo_End = clsGRIBCore.gKeido_End = 0;
+                clsGRIBCore.Core_FileRead_CSV_Data(clsGribDataType.GRIB_PROGTYPE_NUMBER, csv, 1);
+                Assert.Equal(new[] { 2, 2 }, new[] { clsGRIBCore.gIdo_Cnt, clsGRIBCore.gKeido_Cnt });
+                Assert.Equal(new[] { 35.983334, 139.025 }, new[] { clsGRIBCore.gIdo_End, clsGRIBCore.gKeido_End });
+                Assert.Equal(-1.0, clsGRIBCore.gGrib_Data[1, 0]);
+            }
+        }
+
+        [Fact]
+        public void BinaryGrid_WritesEachRowAtItsLatitudeAndLongitude()   // the binary writer of Write_GRIB2_DataA
+        {
+            string dir = Grib2Builder.TempDir(), o = Path.Combine(dir, "out");
+            string[] files = HourlyFiles(dir, 1);
+            Run(files, o, "DATA_MATRIX", 0, 0, true);   // decodes the field
+            clsGRIBCore.Core_Read_GRIB2_DataFileA(files[0], o + "\\DATA\\GRIB2_Temp.CSV", 0, 1);
+            double[] value = { -1, 0, 0.5, 1, 2 };
+            using (BinaryReader r = new BinaryReader(File.OpenRead(o + "/DATA/2025/GRIB2_Temp.CSV"), System.Text.Encoding.ASCII))
+                for (int row = 0; row < NJ; row++)
+                {
+                    Assert.Equal(36.0 - row * 0.008333, r.ReadDouble(), 6);
+                    Assert.Equal(139.0, r.ReadDouble(), 6);
+                    Assert.Equal(NI, r.ReadInt32());
+                    for (int col = 0; col < NI; col++)
+                    {
+                        Assert.Equal("2025/01/01,09:00:00", r.ReadString());
+                        Assert.Equal(value[Base[row * NI + col]], r.ReadDouble());
+                    }
+                }
+
+            Directory.CreateDirectory(o + "/DATA2");
+            File.WriteAllText(o + "/DATA2/2025", "");   // the year folder cannot be made
+            clsGRIBCore.ERROR_CODE = 0;
+            clsGRIBCore.Core_Read_GRIB2_DataFileA(files[0], o + "\\DATA2\\GRIB2_Temp.CSV", 0, 1);
+            Assert.Equal(9010, clsGRIBCore.ERROR_CODE);
+        }
+
+        [Fact]
+        public void RainRanking_MaximumModeWritesTheBlocksReachingTheThreshold()   // Get_Aria_RainData4
+        {
+            string dir = Grib2Builder.TempDir(), o = Path.Combine(dir, "out");
+            Run(HourlyFiles(dir, 1), o, "DATA_MATRIX", 0, 0, true);
+            int idoCnt = clsGRIBCore.gDIdoCnt, keidoCnt = clsGRIBCore.gDKeidoCnt;
+            clsGRIBCore.gDIdoCnt = clsGRIBCore.gDKeidoCnt = 2;
+            clsGRIBCore.gData_GeMaxDataCnt = 1;
+            clsGRIBCore.gData_GeMaxData = new[] { 1.0 };
+            clsGRIBCore.glblDateStStr = clsGRIBCore.glblDateEdStr = "2025/01/01";
+            clsGRIBCore.gAveRain_Flag = 0;   // maximum of each block
+            Directory.CreateDirectory(o + "/RANK");
+            try { Assert.Equal(0, clsGRIBCore.Get_Aria_RainData4(o + "\\RANK\\GRIB2_Temp.CSV", 36.0, 139.0, 35.975001, 139.05, 0)); }
+            finally
+            {
+                clsGRIBCore.gDIdoCnt = idoCnt; clsGRIBCore.gDKeidoCnt = keidoCnt;
+                clsGRIBCore.glblDateStStr = clsGRIBCore.glblDateEdStr = "";
+            }
+            string[] r = Lines(o + "/RANK/2025_0101_0101_1.CSV");
+            Assert.Equal(7, r.Length);
+            Assert.Equal("2025/01/01,09:00:00,1.00,2.00,,2.00,2.00,2.00", r[6]);
+        }
+
+        [Fact]
         public void Stop_EndsTheRunInsideAFile()   // J13
         {
             string dir = Grib2Builder.TempDir(), o = Path.Combine(dir, "out");

@@ -61,5 +61,17 @@ namespace GRIB2AppTools.Tests
 
             Assert.Null(RunMesh(3, new[] { "5339" }, new[] { "5339-45" }, new[] { "5340-4512" }, out o));
         }
+
+        [Fact]
+        public void Mesh_AreaOf130LongitudesWritesTwoBlocksOnly()
+        {
+            clsCommon.gDEF_MESH_TYPE = 1;
+            clsCommon.gLoad_MeshData1 = new[] { "5338", "5339", "5340" };
+            string o = Path.Combine(Grib2Builder.TempDir(), "out");
+            // rows 1440-1519 (the 80 rows of 53xx), columns 1600-1729 (80 of 5338, 50 of 5339)
+            ExtractionTests.Run(new[] { FullGrid() }, o, "DATA_MESH1", 2, 0, true, 35.99583, 138.0063, 35.3374, 139.6188);
+            Assert.Equal(new[] { "5338.CSV", "5339.CSV" }, Directory.GetFiles(o + "/DATA_MESH1", "*.CSV").Select(Path.GetFileName).OrderBy(f => f));
+            Assert.Equal(2 + 80 * 50, File.ReadAllLines(o + "/DATA_MESH1/5339.CSV")[3].Split(',').Length);
+        }
     }
 }

@@ -18,6 +18,7 @@ namespace Grib2Tools
             int ii;
             int iiCnt_Ido = 0;                                          //緯度方向個数
             int iiCnt_Keido = 0;                                        //経度方向個数
+            int iRet = 0;                                               //メッシュ書込みの結果
 
             try
             {
@@ -184,10 +185,10 @@ namespace Grib2Tools
                     string work_Output_FileNAME = "";
                     string Output_FileNAME = "";
 
-                    int iKeidoLoopCnt = (int)((float)iiCnt_Keido / (float)gDKeidoCntMESH + 0.5f);
+                    int iKeidoLoopCnt = iiCnt_Keido / gDKeidoCntMESH;
                     if (iiCnt_Keido % gDKeidoCnt > 0) { iKeidoLoopCnt = iKeidoLoopCnt + 1; }
 
-                    int iIdoLoopCnt = (int)((float)iiCnt_Ido / (float)gDIdoCntMESH + 0.5f);
+                    int iIdoLoopCnt = iiCnt_Ido / gDIdoCntMESH;
                     if (iiCnt_Ido % gDIdoCnt > 0) { iIdoLoopCnt = iIdoLoopCnt + 1; }
 
                     int SGIdoIDX = GRIB2_IdoS_IndexNo;
@@ -315,6 +316,8 @@ namespace Grib2Tools
                             catch (Exception ex)
                             {
                                 string message = ex.Message;
+                                if (outFile != null) { outFile.Close(); }
+                                iRet = -1;
                             }
 
 
@@ -336,10 +339,10 @@ namespace Grib2Tools
                     string work_Output_FileNAME = "";
                     string Output_FileNAME = "";
 
-                    int iKeidoLoopCnt = (int)((float)iiCnt_Keido / (float)gDKeidoCntMESH + 0.5f);
+                    int iKeidoLoopCnt = iiCnt_Keido / gDKeidoCntMESH;
                     if (iiCnt_Keido % gDKeidoCnt > 0) { iKeidoLoopCnt = iKeidoLoopCnt + 1; }
 
-                    int iIdoLoopCnt = (int)((float)iiCnt_Ido / (float)gDIdoCntMESH + 0.5f);
+                    int iIdoLoopCnt = iiCnt_Ido / gDIdoCntMESH;
                     if (iiCnt_Ido % gDIdoCnt > 0) { iIdoLoopCnt = iIdoLoopCnt + 1; }
 
                     int SGIdoIDX = GRIB2_IdoS_IndexNo;
@@ -499,6 +502,8 @@ namespace Grib2Tools
                             catch (Exception ex)
                             {
                                 string message = ex.Message;
+                                if (outFile != null) { outFile.Close(); }
+                                iRet = -1;
                             }
 
 
@@ -520,10 +525,10 @@ namespace Grib2Tools
                     string work_Output_FileNAME = "";
                     string Output_FileNAME = "";
 
-                    int iKeidoLoopCnt = (int)((float)iiCnt_Keido / (float)gDKeidoCntMESH + 0.5f);
+                    int iKeidoLoopCnt = iiCnt_Keido / gDKeidoCntMESH;
                     if (iiCnt_Keido % gDKeidoCnt > 0) { iKeidoLoopCnt = iKeidoLoopCnt + 1; }
 
-                    int iIdoLoopCnt = (int)((float)iiCnt_Ido / (float)gDIdoCntMESH + 0.5f);
+                    int iIdoLoopCnt = iiCnt_Ido / gDIdoCntMESH;
                     if (iiCnt_Ido % gDIdoCnt > 0) { iIdoLoopCnt = iIdoLoopCnt + 1; }
 
                     int SGIdoIDX = GRIB2_IdoS_IndexNo;
@@ -693,6 +698,8 @@ namespace Grib2Tools
                             catch (Exception ex)
                             {
                                 string message = ex.Message;
+                                if (outFile != null) { outFile.Close(); }
+                                iRet = -1;
                             }
 
                             SKeidoIDX = SKeidoIDX + iCnt_Keido;                                      //経度方向
@@ -708,7 +715,7 @@ namespace Grib2Tools
             }
 
 
-            return 0;
+            return iRet;
         }
 
 

@@ -395,6 +395,7 @@ namespace Grib2Tools
             catch (Exception ex)
             {
                 var strReason = ex.Message;
+                ERROR_CODE = 9150;
                 return -1;
             }
 
@@ -595,6 +596,7 @@ namespace Grib2Tools
             catch (Exception ex)
             {
                 var strReason = ex.Message;
+                ERROR_CODE = 9160;
                 return -1;
             }
 

@@ -376,10 +376,12 @@ namespace Grib2Tools
                         string str = WordArray[i].Trim();
                         gKeido_XYData[i - 1] = str.Length > 0 ? double.Parse(str) : 0.0;
                     });
+                    int KeidoCnt = WordArray.Length - 1;  // 経度の個数は経度の行から
                     LineIndex = 0;
                     while (sr.Peek() > -1)
                     {
                         inputStr = sr.ReadLine();
+                        if (inputStr.Trim() == "") continue;  // 空行は読み飛ばす
                         WordArray = inputStr.Split(',');
                         gIdo_XYData[LineIndex] = double.Parse(WordArray[0].Trim()); // Y軸緯度
 
@@ -410,7 +412,7 @@ namespace Grib2Tools
                     }
                     // 実際に読み込んだ範囲（格子数　終了緯度経度）
                     gIdo_Cnt = LineIndex;
-                    gKeido_Cnt = WordArray.Length - 1;
+                    gKeido_Cnt = KeidoCnt;
                     gIdo_End = gIdo_XYData[gIdo_Cnt - 1];
                     gKeido_End = gKeido_XYData[gKeido_Cnt - 1];
                     inputStr = null;
@@ -593,7 +595,7 @@ namespace Grib2Tools
                 InputStr.Append("格子間隔," + string.Format("{0:###0.######0}", gIdo_Dt).Trim());
 
                 InputStr.Append(Environment.NewLine);
-                InputStr.Append("格子数  ," + gIdo_Cnt.ToString().Trim());
+                InputStr.Append("格子数  ," + XLEN.ToString().Trim());
 
                 InputStr.Append(Environment.NewLine);
                 InputStr.Append("初期経度," + string.Format("{0:###0.######0}", gKeido_XYData[kajKeido_START]).Trim());
@@ -602,7 +604,7 @@ namespace Grib2Tools
                 InputStr.Append("格子間隔," + string.Format("{0:###0.######0}", gKeido_Dt).Trim());
 
                 InputStr.Append(Environment.NewLine);
-                InputStr.Append("格子数  ," + gKeido_Cnt.ToString().Trim());
+                InputStr.Append("格子数  ," + YLEN.ToString().Trim());
 
                 // ヘッダー部
                 InputStr.Append(Environment.NewLine);

@@ -75,7 +75,7 @@ namespace Grib2Tools
     {
       public void k(int ii)
       {
-        clsGRIBCore.gKeido_XYData[ii - 1] = (double)float.Parse(this.wAry[ii].Trim());
+        clsGRIBCore.gKeido_XYData[ii - 1] = double.Parse(this.wAry[ii].Trim());
       }
 
       public string[] wAry;

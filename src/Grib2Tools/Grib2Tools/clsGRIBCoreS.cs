@@ -595,12 +595,14 @@ namespace Grib2Tools
                     {
                         if (Make_Time_Data(ref gGRIB_TimeTable) != 0)
                         {
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -1;
                         }
 
                         Core_FileRead_GRIB2_HeaderData_SkipCnt = (i - 1);
                         if (FileRead_GRIB2_HeaderDataCore() != 0)
                         {
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -2;
                         }
 
@@ -641,6 +643,7 @@ namespace Grib2Tools
             {
                 string aB = ex.Message;
                 ERROR_CODE = 9020;
+                clsGrib2Control.GRIB2_CloseFile();
                 return -9999;
             }
 

@@ -234,6 +234,7 @@ namespace Grib2Tools
                         if (Make_Time_Data(ref gGRIB_TimeTable) != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -1;
                         }
 
@@ -242,6 +243,7 @@ namespace Grib2Tools
                         if (FileRead_GRIB2_HeaderDataCore() != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -2;
                         }
 
@@ -298,6 +300,7 @@ namespace Grib2Tools
             {
                 string strBuff = err.Message;
                 ERROR_CODE = 9030;
+                clsGrib2Control.GRIB2_CloseFile();
 
                 return -9999;
             }
@@ -526,6 +529,7 @@ namespace Grib2Tools
                         if (Make_Time_Data(ref gGRIB_TimeTable) != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -1;
                         }
 
@@ -534,6 +538,7 @@ namespace Grib2Tools
                         if (FileRead_GRIB2_HeaderDataCore() != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -2;
                         }
 
@@ -579,6 +584,7 @@ namespace Grib2Tools
             {
                 string strBuff = err.Message;
                 ERROR_CODE = 9040;
+                clsGrib2Control.GRIB2_CloseFile();
                 return -9999;
             }
 
@@ -810,6 +816,7 @@ namespace Grib2Tools
                         if (Make_Time_Data(ref gGRIB_TimeTable) != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -1;
                         }
 
@@ -818,6 +825,7 @@ namespace Grib2Tools
                         if (FileRead_GRIB2_HeaderDataCore() != 0)
                         {
                             //' エラー
+                            clsGrib2Control.GRIB2_CloseFile();
                             return -2;
                         }
 
@@ -863,6 +871,7 @@ namespace Grib2Tools
             {
                 string strBuff = err.Message;
                 ERROR_CODE = 9050;
+                clsGrib2Control.GRIB2_CloseFile();
                 return -9999;
             }
 

@@ -450,6 +450,7 @@ namespace Grib2Tools
                                         if (GeMaxRainVal >= gData_GeMaxData[dataNo])
                                         {
                                             sb.Append("," + String.Format("{0:###0.#0}", GeMaxRainVal).Trim());
+                                            gGeMaxRain_Flag = 1;
                                         }
                                         else
                                         {

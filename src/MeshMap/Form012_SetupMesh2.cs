@@ -33,7 +33,7 @@ namespace GRIB2AppTools
 		public static string pDEF_MESH_FILE = "\\DATA\\PARAMETER_MESH.CSV";
 		public static string pLoad_FilePath2 = "C:\\";
 
-		public static string pMesh_CSV_File2 = "\\SAMPLE\\SAMPLE_MESH_2.CSV";
+		public string pMesh_CSV_File2 = "\\SAMPLE\\SAMPLE_MESH_2.CSV"; // 画面を開くたびにユーザフォルダを付ける
 		public static int[,] pMeshCodeOnOff = null; // 0:OFF 1:ON 2:last
 		public static string pMesh_Now_Code = "0000";
 
@@ -41,6 +41,7 @@ namespace GRIB2AppTools
 		public static float pDEF_PICBOX_SCAL = 0.8f;
 		public static float wX_Width = 0f, wY_Height = 0f, wX_St = 0f, wY_St = 0f, wX_Ed = 0f, wY_Ed = 0f;
 		public static int pMesh2_Data_Counts = 0;
+		private string[] pOpen_MeshData3 = null; // 画面を開いた時の3次メッシュ指定（キャンセル時に戻す）
 
 		public frm012_SetupMesh2()
 		{
@@ -320,9 +321,12 @@ namespace GRIB2AppTools
 			pMesh_Now_Code = clsCommon.gDEF_MESH_NAME1.Trim() + "-00";
 			lblMeshNo.Text = pMesh_Now_Code.Trim();
 			txtMeshNo.Text = "";
+			pOpen_MeshData3 = clsCommon.gLoad_MeshData3;
 
 			if (clsCommon.gLoad_MeshData2 == null)
 			{
+				//'指定なしで開いた場合は前回の控えを残さない（キャンセルで指定なしに戻す）
+				File.Delete(Get_UserPath() + "\\Temp_MeshData2.dat");
 				Init_Mesh2(1);
 			}
 			else
@@ -425,7 +429,9 @@ namespace GRIB2AppTools
 				System.Drawing.Pen pen = new System.Drawing.Pen(System.Drawing.Color.Black, 0.1f);
 				Bitmap bmp = new Bitmap(PictureBox1.Width, PictureBox1.Height);
 				//'
+				Image wOldImage = PictureBox1.Image;
 				PictureBox1.Image = bmp;
+				if (wOldImage != null) wOldImage.Dispose();
 
 				//'
 				System.Drawing.Graphics g =  System.Drawing.Graphics.FromImage(PictureBox1.Image);
@@ -516,7 +522,7 @@ namespace GRIB2AppTools
 						{
 							// 塗りつぶし
 							rect = new System.Drawing.RectangleF(wX1, wY1, wX2 - wX1, wY2 - wY1);
-							g.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, System.Drawing.Color.Red)), rect);
+							using (System.Drawing.SolidBrush wBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, System.Drawing.Color.Red))) g.FillRectangle(wBrush, rect);
 
 							wStrData = clsCommon.gDEF_MESH_NAME1.Trim() + "-" + (pDEF_PICBOX_MASU - i - 1).ToString().Trim() + j.ToString().Trim();
 
@@ -536,7 +542,7 @@ namespace GRIB2AppTools
 						{
 							// 塗りつぶし
 							rect = new System.Drawing.RectangleF(wX1, wY1, wX2 - wX1, wY2 - wY1);
-							g.FillRectangle(new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, System.Drawing.Color.Red)), rect);
+							using (System.Drawing.SolidBrush wBrush = new System.Drawing.SolidBrush(System.Drawing.Color.FromArgb(128, System.Drawing.Color.Red))) g.FillRectangle(wBrush, rect);
 
 
 							wStrData = clsCommon.gDEF_MESH_NAME1.Trim() + "-" + (pDEF_PICBOX_MASU - i - 1).ToString().Trim() + j.ToString().Trim();
@@ -564,6 +570,7 @@ namespace GRIB2AppTools
 				}
 
 				g.Dispose();
+				pen.Dispose(); fnt.Dispose(); fnt1.Dispose(); fnt2.Dispose();
 				PictureBox1.Refresh();
 
 				if (aPutList == 1)
@@ -639,9 +646,9 @@ namespace GRIB2AppTools
 					wX2 = wX1 + wStepX;
 					for (j = 0; j < pDEF_PICBOX_MASU; j++)
 					{
-						if (wX1 <= wX && wX <= wX2)
+						if (wX1 <= wX && wX < wX2)
 						{
-							if (wY1 <= wY && wY <= wY2)
+							if (wY1 <= wY && wY < wY2)
 							{
 								pMesh_Now_Code = clsCommon.gDEF_MESH_NAME1.Trim() + "-" + (pDEF_PICBOX_MASU - i - 1).ToString().Trim() + j.ToString().Trim();
 								if (pMeshCodeOnOff[i, j] == 0)
@@ -727,6 +734,8 @@ namespace GRIB2AppTools
 								break;
 							}
 						}
+						//'表示中の1次メッシュ番号のみ指定可
+						if (wCode1.Trim() != clsCommon.gDEF_MESH_NAME1.Trim()) wRetVal = 0;
 
 						if (wRetVal == 0)
 						{
@@ -775,6 +784,8 @@ namespace GRIB2AppTools
 								break;
 							}
 						}
+						//'表示中の1次メッシュ番号のみ指定可
+						if (wCode1.Trim() != clsCommon.gDEF_MESH_NAME1.Trim()) wRetVal = 0;
 
 						if (wRetVal == 0)
 						{
@@ -874,8 +885,8 @@ namespace GRIB2AppTools
 			//******
 			try
 			{
-				//'パラメータ設定
-				Array.Clear(pMeshCodeOnOff, 0, pMeshCodeOnOff.Length);
+				//'パラメータ設定（検査が済むまで表示中の指定は変えない）
+				int[,] wMeshCodeOnOff = new int[pDEF_PICBOX_MASU, pDEF_PICBOX_MASU];
 
 				//'ローカル変数宣言
 				int wYoko = 0, wTate = 0;
@@ -887,12 +898,12 @@ namespace GRIB2AppTools
 				Encoding wEncode = Encoding.GetEncoding(932);
 
 				//'ファイルからの読み込み
-				clsCommon.gLoad_MeshData2 = File.ReadAllLines(pMesh_CSV_File2, wEncode);
+				string[] wLoad_MeshData2 = File.ReadAllLines(pMesh_CSV_File2, wEncode);
 
 				//' 行ループ
-				for (int i = 0; i < clsCommon.gLoad_MeshData2.Length; i++)
+				for (int i = 0; i < wLoad_MeshData2.Length; i++)
 				{
-					wStrData = clsCommon.gLoad_MeshData2[i].Trim();
+					wStrData = wLoad_MeshData2[i].Trim();
 					if (wStrData.Length < 6)
 					{
 						MessageBox.Show("正しく2次メッシュ番号(" + "######" + ")を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -924,7 +935,7 @@ namespace GRIB2AppTools
 
 
 					//'正規化したデータを格納
-					clsCommon.gLoad_MeshData2[i] = wStrData.Trim();
+					wLoad_MeshData2[i] = wStrData.Trim();
 
 
 					//'-------------------------
@@ -942,20 +953,24 @@ namespace GRIB2AppTools
 							return;
 							//'指定エラー
 						}
-						if (pMeshCodeOnOff[wYoko, wTate] == 1)
+						if (wMeshCodeOnOff[wYoko, wTate] == 1)
 						{
 							MessageBox.Show(wStrData.Trim() + ":データが重複しております。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							return;
 							//'指定エラー
 						}
 
-						pMeshCodeOnOff[wYoko, wTate] = 1;
+						wMeshCodeOnOff[wYoko, wTate] = 1;
 						pMesh_Now_Code = wStrData;
 
 						// テキストBox
 						lblMeshNo.Text = pMesh_Now_Code.Trim();
 					}
 				}
+
+				//'全行が正しい場合のみ格納
+				clsCommon.gLoad_MeshData2 = wLoad_MeshData2;
+				pMeshCodeOnOff = wMeshCodeOnOff;
 
 				//'3次メッシュ番号へのリストをリセット
 				clsCommon.gLoad_MeshData3 = null;
@@ -1017,6 +1032,7 @@ namespace GRIB2AppTools
 
 			//' 保存先のフォルダ
 			string wDNam;
+			System.IO.StreamWriter wSW;
 			try
 			{
 				wDNam = clsCommon.Get_Directory_Name(pMesh_CSV_File2);
@@ -1025,26 +1041,27 @@ namespace GRIB2AppTools
 					System.IO.Directory.CreateDirectory(wDNam);
 					System.Windows.Forms.Application.DoEvents();
 				}
+
+				//' ファイルへの書き込み
+
+
+				// ※第２引数はファイルへの書き込む文字コードの指定
+				//   ここでは「シフトJIS」系の文字コードを指定しています。
+				//   値を省略すると「UTF-8」になります。
+
+				wSW = new System.IO.StreamWriter(pMesh_CSV_File2, false, Encoding.GetEncoding(932));
 			}
 			catch (Exception ex)
 			{
 				string s = ex.Message;
-				MessageBox.Show("抽出2次メッシュの保存に失敗しました。", "抽出メッシュ・データの保存確認", MessageBoxButtons.OK, MessageBoxIcon.Stop);
+				MessageBox.Show("抽出2次メッシュの保存に失敗しました。", "抽出メッシュ・データの保存確認", MessageBoxButtons.OK, MessageBoxIcon.Stop); return;
 			}
 
-			//' ファイルへの書き込み
-
-
-			// ※第２引数はファイルへの書き込む文字コードの指定
-			//   ここでは「シフトJIS」系の文字コードを指定しています。
-			//   値を省略すると「UTF-8」になります。
-
-			System.IO.StreamWriter wSW = new System.IO.StreamWriter(pMesh_CSV_File2, false, Encoding.GetEncoding(932));
 			string wStrData, wCode2;
 			try
 			{
 				//'表示中の1次メッシュ番号は除外
-				for (int i = 0; i < clsCommon.gLoad_MeshData2.Length; i++)
+				for (int i = 0; clsCommon.gLoad_MeshData2 != null && i < clsCommon.gLoad_MeshData2.Length; i++)
 				{
 					wStrData = clsCommon.gLoad_MeshData2[i].Trim();
 					wCode2 = wStrData.Substring(0, 4);
@@ -1082,6 +1099,7 @@ namespace GRIB2AppTools
 			catch (Exception ex)
 			{
 				string s = ex.Message;
+				wSW.Dispose();
 				MessageBox.Show("抽出2次メッシュの保存に失敗しました。", "抽出メッシュ・データの保存確認", MessageBoxButtons.OK, MessageBoxIcon.Stop); return;
 			}
 		}
@@ -1123,7 +1141,8 @@ namespace GRIB2AppTools
 				{
 					wStrData = clsCommon.gLoad_MeshData2[i].Trim();
 
-					// 確認
+					// 確認（1次メッシュ番号に満たないデータは飛ばす）
+					if (wStrData.Length < 4) continue;
 					wCode = wStrData.Substring(0, 4);
 
 					//'表示中の1次メッシュ番号のデータは除外
@@ -1261,6 +1280,7 @@ namespace GRIB2AppTools
 		{
 
 			Load_Mesh_Data();
+			clsCommon.gLoad_MeshData3 = pOpen_MeshData3;
 			System.Windows.Forms.Application.DoEvents();
 
 			//'OK・CancelFlag
@@ -1377,6 +1397,11 @@ namespace GRIB2AppTools
 					Encoding wEncode = Encoding.GetEncoding(932);
 					clsCommon.gLoad_MeshData2 = File.ReadAllLines(wFilePath, wEncode);
 
+				}
+				else
+				{
+					//'開いた時に指定なし
+					clsCommon.gLoad_MeshData2 = null;
 				}
 			}
 			catch (Exception ex)

@@ -50,6 +50,18 @@ namespace GRIB2AppTools.Tests
             return Then("MessageBoxForm", box => box.DialogResult = answer);
         }
 
+        /// <summary>Types a path into the next file dialog (Mono's own) and presses its open/save button.</summary>
+        public FormDriver File(string path)
+        {
+            const System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            return Then("DialogForm", form =>
+            {
+                object dialog = form.GetType().GetField("owner", flags).GetValue(form);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = path;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+            });
+        }
+
         public bool Done { get { return steps.Count == 0; } }
 
         public void Dispose() { timers.ForEach(t => t.Dispose()); }

@@ -478,6 +478,8 @@ namespace GRIB2AppTools
 
 			//メッシュ全描画
 			if (clsCommon.gLoad_MeshData3 == null) {
+				//指定なしで開いた場合は前回の控えを残さない（キャンセルで指定なしに戻す）
+				File.Delete(Get_UserPath() + "\\Temp_MeshData3.dat");
 				//メッシュ地図
 				Init_Mesh2();
 				//メッシュ地図
@@ -494,10 +496,10 @@ namespace GRIB2AppTools
 					int j = 0;
 					for (int k = 0; k <= clsCommon.gLoad_MeshData3.Length - 1; k++) {
 						tWk = clsCommon.gLoad_MeshData3[k].Trim();
-						if (tWk.Length < 6) {
+						if (tWk.Length < 8) {
 							break;
 						}
-						if (tWk.Length > 7) {
+						if (tWk.Length > 9) {
 							break;
 						}
 						tMeshcode1 = tWk.Substring(0, 4);
@@ -505,7 +507,7 @@ namespace GRIB2AppTools
 						//メッシュ絞り込み			
 						if (tMeshcode1.Trim() == clsCommon.gDEF_MESH_NAME1.Trim()) {
 
-							if (tWk.Length == 6) {
+							if (tWk.Length == 8) {
 								tMeshcode2 = tWk.Substring(4, 2);
 								tWk = tMeshcode1.Trim() + "-" + tMeshcode2.Trim();
 								i = pDEF_PICBOX_MASU - int.Parse(tMeshcode2.Substring(0, 1)) - 1;
@@ -517,7 +519,7 @@ namespace GRIB2AppTools
 								pMesh_Now_Code = tWk.Trim();
 								lblMeshNo.Text = pMesh_Now_Code.Trim();
 							}
-							else if (tWk.Length == 7) {
+							else if (tWk.Length == 9) {
 								tMeshcode2 = tWk.Substring(5, 2);
 								tWk = tMeshcode1.Trim() + "-" + tMeshcode2.Trim();
 								i = pDEF_PICBOX_MASU - int.Parse(tMeshcode2.Substring(0, 1)) - 1;
@@ -585,7 +587,9 @@ namespace GRIB2AppTools
 			string wMeshCode = "";
 			Pen wPen = new Pen(Color.Black, 0.1f);
 			Bitmap bm = new Bitmap(PictureBox1.Width, PictureBox1.Height);
+			Image wOldImage = PictureBox1.Image;
 			PictureBox1.Image = bm;
+			if (wOldImage != null) wOldImage.Dispose();
 			Graphics g = Graphics.FromImage(PictureBox1.Image);
 
 			//描画を速く
@@ -723,7 +727,7 @@ namespace GRIB2AppTools
 						if (pMeshCodeOnOff[i, j] == 1) {
 							//確定済み
 							wRect = new RectangleF(wWork1, wWorkY1, wWork2 - wWork1, wWorkY4 - wWorkY1);
-							g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Red)), wRect);
+							using (SolidBrush wBrush = new SolidBrush(Color.FromArgb(128, Color.Red))) g.FillRectangle(wBrush, wRect);
 							wMeshCode = clsCommon.gDEF_MESH_NAME1.Trim() + "-" + (pDEF_PICBOX_MASU - i - 1).ToString().Trim() + j.ToString().Trim();
 							g.DrawLine(wPen, wWork1, wWorkY1, wWork2, wWorkY1);
 							g.DrawLine(wPen, wWork2, wWorkY1, wWork2, wWorkY4);
@@ -732,7 +736,7 @@ namespace GRIB2AppTools
 						}
 						else if (pMeshCodeOnOff[i, j] == 2) {
 							wRect = new RectangleF(wWork1, wWorkY1, wWork2 - wWork1, wWorkY4 - wWorkY1);
-							g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Red)), wRect);
+							using (SolidBrush wBrush = new SolidBrush(Color.FromArgb(128, Color.Red))) g.FillRectangle(wBrush, wRect);
 							wMeshCode = clsCommon.gDEF_MESH_NAME1.Trim() + "-" + (pDEF_PICBOX_MASU - i - 1).ToString().Trim() + j.ToString().Trim();
 							g.DrawLine(wPen, wWork1, wWorkY1, wWork2, wWorkY1);
 							g.DrawLine(wPen, wWork2, wWorkY1, wWork2, wWorkY4);
@@ -751,6 +755,7 @@ namespace GRIB2AppTools
 
 				//処理なしで残す場合
 				g.Dispose();
+				wPen.Dispose(); wFont1.Dispose(); wFont2.Dispose();
 
 				//再描画
 				PictureBox1.Refresh();
@@ -758,6 +763,7 @@ namespace GRIB2AppTools
 			}
 			catch (Exception ex) {
 				string wMsg = ex.Message;
+				g.Dispose();
 				MessageBox.Show("メッシュ表示に失敗しました。", "メッシュ表示確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 
@@ -780,7 +786,9 @@ namespace GRIB2AppTools
 			//マップ設定
 			Pen wPen = new Pen(Color.Black, 0.1f);
 			Bitmap bm = new Bitmap(PictureBox2.Width, PictureBox2.Height);
+			Image wOldImage = PictureBox2.Image;
 			PictureBox2.Image = bm;
+			if (wOldImage != null) wOldImage.Dispose();
 			Graphics g = Graphics.FromImage(PictureBox2.Image);
 
 			//描画を速く
@@ -871,7 +879,7 @@ namespace GRIB2AppTools
 						if (pMeshCodeOnOff3[i, j] == 1) {
 							//確定済み
 							wRect = new RectangleF(wWork1, wWorkY1, wWork2 - wWork1, wWorkY4 - wWorkY1);
-							g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Red)), wRect);
+							using (SolidBrush wBrush = new SolidBrush(Color.FromArgb(128, Color.Red))) g.FillRectangle(wBrush, wRect);
 							wMeshCode = pMesh_Now_Code.Trim() + (pDEF_PICBOX_MASU3 - i - 1).ToString().Trim() + j.ToString().Trim();
 
 							if (aPutList == 1) {
@@ -885,7 +893,7 @@ namespace GRIB2AppTools
 						}
 						else if (pMeshCodeOnOff3[i, j] == 2) {
 							wRect = new RectangleF(wWork1, wWorkY1, wWork2 - wWork1, wWorkY4 - wWorkY1);
-							g.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Red)), wRect);
+							using (SolidBrush wBrush = new SolidBrush(Color.FromArgb(128, Color.Red))) g.FillRectangle(wBrush, wRect);
 							wMeshCode = pMesh_Now_Code.Trim() + (pDEF_PICBOX_MASU3 - i - 1).ToString().Trim() + j.ToString().Trim();
 
 							if (aPutList == 1) {
@@ -910,6 +918,7 @@ namespace GRIB2AppTools
 
 				//処理なしで残す場合
 				g.Dispose();
+				wPen.Dispose(); wFont1.Dispose(); wFont2.Dispose(); wFont3.Dispose();
 
 				//再描画
 				PictureBox2.Refresh();
@@ -931,6 +940,7 @@ namespace GRIB2AppTools
 			}
 			catch (Exception ex) {
 				string wMsg = ex.Message;
+				g.Dispose();
 				MessageBox.Show("メッシュ表示に失敗しました。", "メッシュ表示確認", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 
@@ -963,7 +973,7 @@ namespace GRIB2AppTools
 					wWork2 = wWork1 + wWork;
 					for (j = 0; j <= pDEF_PICBOX_MASU - 1; j++) {
 						//左上が０
-						if (((wWork1 <= X) & X <= wWork2) && ((wWorkY1 <= Y) & Y <= wWorkY4)) {
+						if (((wWork1 <= X) & X < wWork2) && ((wWorkY1 <= Y) & Y < wWorkY4)) {
 
 							//３次メッシュクリア
 							Array.Clear(pMeshCodeOnOff3, 0, pMeshCodeOnOff3.Length);
@@ -1030,7 +1040,7 @@ namespace GRIB2AppTools
 					for (int j = 0; j <= pDEF_PICBOX_MASU3 - 1; j++) {
 
 						//左上が０
-						if (((wWork1 <= X) & X <= wWork2) && ((wWorkY1 <= Y) & Y <= wWorkY4)) {
+						if (((wWork1 <= X) & X < wWork2) && ((wWorkY1 <= Y) & Y < wWorkY4)) {
 
 
 							//選択メッシュコード
@@ -1041,7 +1051,7 @@ namespace GRIB2AppTools
 							} else {
 								pMeshCodeOnOff3[i, j] = 0;
 								//セットしておいたファイルは消す
-								for (int k = 0; k <= clsCommon.gLoad_MeshData3.Length - 1; k++) {
+								for (int k = 0; clsCommon.gLoad_MeshData3 != null && k <= clsCommon.gLoad_MeshData3.Length - 1; k++) {
 									if (clsCommon.gLoad_MeshData3[k].Trim() == pMesh_Now_Code3.Trim()) {
 										clsCommon.gLoad_MeshData3[k] = "";
 										break;
@@ -1177,6 +1187,10 @@ namespace GRIB2AppTools
 								break;
 							}
 						}
+						//表示中の2次メッシュ番号のみ指定可
+						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
+							i = 0;
+						}
 						if (i == 0) {
 							if (wWork.IndexOf("-") < 0) {
 								MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -1220,6 +1234,10 @@ namespace GRIB2AppTools
 								i = 1;
 								break;
 							}
+						}
+						//表示中の2次メッシュ番号のみ指定可
+						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
+							i = 0;
 						}
 						if (i == 0) {
 							if (wWork.IndexOf("-") < 0) {
@@ -1305,6 +1323,9 @@ namespace GRIB2AppTools
 				//抽出メッシュ格納変数を表示用に変換
 				wCount = 0;
 				w = "";
+				if (clsCommon.gLoad_MeshData3 == null) {
+					clsCommon.gLoad_MeshData3 = new string[0];
+				}
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					w = clsCommon.gLoad_MeshData3[i].Trim();
 					if (w.Trim() != "") {
@@ -1376,9 +1397,8 @@ namespace GRIB2AppTools
 
 			try {
 
-				//初期化
-				Array.Clear(pMeshCodeOnOff, 0, pMeshCodeOnOff.Length);
-				Array.Clear(pMeshCodeOnOff3, 0, pMeshCodeOnOff3.Length);
+				//初期化（検査が済むまで表示中の指定は変えない）
+				int[,] wMeshCodeOnOff3 = new int[pDEF_PICBOX_MASU3, pDEF_PICBOX_MASU3];
 
 				//XYID
 				int i = 0;
@@ -1390,14 +1410,14 @@ namespace GRIB2AppTools
 
 				Encoding sjisEncoding = Encoding.GetEncoding(932);
 
-				clsCommon.gLoad_MeshData3 = File.ReadAllLines(pMesh_CSV_File3, sjisEncoding);
+				string[] wLoad_MeshData3 = File.ReadAllLines(pMesh_CSV_File3, sjisEncoding);
 
-				for (int k = 0; k <= clsCommon.gLoad_MeshData3.Length - 1; k++) {
+				for (int k = 0; k <= wLoad_MeshData3.Length - 1; k++) {
 
 					//3次メッシュ変換
 
 					//判定用値
-					wWork = clsCommon.gLoad_MeshData3[k].Trim();
+					wWork = wLoad_MeshData3[k].Trim();
 
 					if (wWork.Length < 8) {
 						MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
@@ -1415,7 +1435,7 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(4, 2);
 						wMeshcode3 = wWork.Substring(6, 2);
 						wWork = wMeshcode1.Trim() + "-" + wMeshcode2.Trim() + wMeshcode3.Trim();
-						clsCommon.gLoad_MeshData3[k] = wWork.Trim();
+						wLoad_MeshData3[k] = wWork.Trim();
 					}
 					else if (wWork.Length==9) {
 						wMeshcode1 = wWork.Substring(0, 4);
@@ -1428,7 +1448,7 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(4, 2);
 						wMeshcode3 = wWork.Substring(6, 2);
 						wWork = wMeshcode1.Trim() + "-" + wMeshcode2.Trim() + wMeshcode3.Trim();
-						clsCommon.gLoad_MeshData3[k] = wWork.Trim();
+						wLoad_MeshData3[k] = wWork.Trim();
 					}
 
 					//メッシュ絞込
@@ -1439,7 +1459,7 @@ namespace GRIB2AppTools
 							MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							return;
 						}
-						pMeshCodeOnOff3[i, j] = 1;
+						wMeshCodeOnOff3[i, j] = 1;
 						pMesh_Now_Code3 = wWork.Trim();
 
 						//回転時にリストがなくなるので表示しておく
@@ -1447,6 +1467,11 @@ namespace GRIB2AppTools
 					}
 
 				}
+
+				//全行が正しい場合のみ格納
+				clsCommon.gLoad_MeshData3 = wLoad_MeshData3;
+				Array.Clear(pMeshCodeOnOff, 0, pMeshCodeOnOff.Length);
+				pMeshCodeOnOff3 = wMeshCodeOnOff3;
 
 				//設定ＯＫを押したときの判定用として３次メッシュを設定、想定メッシュコードを取得
 				clsCommon.gDEF_MESH_TYPE = 3;
@@ -1511,6 +1536,7 @@ namespace GRIB2AppTools
 			}
 
 			string wPathName;
+			StreamWriter sw;
 
 			try {
 				//入力CSVファイルのパスを取得 
@@ -1520,14 +1546,14 @@ namespace GRIB2AppTools
 					Directory.CreateDirectory(wPathName);
 					Application.DoEvents();
 				}
+
+				sw = new System.IO.StreamWriter(pMesh_CSV_File3, false, System.Text.Encoding.GetEncoding(932));
 			}
 			catch (Exception ex) {
 				string wMsg = ex.Message;
 				MessageBox.Show("抽出3次メッシュの保に失敗しました。", "抽出メッシュ・データの保存", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return;
 			}
-
-			StreamWriter sw = new System.IO.StreamWriter(pMesh_CSV_File3, false, System.Text.Encoding.GetEncoding(932));
 
 			//絞込み用カウント値
 			string wWk = "";
@@ -1537,7 +1563,7 @@ namespace GRIB2AppTools
 
 			//読込メッシュ
 			try {
-				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
+				for (int i = 0; clsCommon.gLoad_MeshData3 != null && i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					wWk = clsCommon.gLoad_MeshData3[i].Trim();
 					if (wWk.Trim() != "") {
 						wMeshData[wWkCount] = wWk.Trim();
@@ -1546,6 +1572,7 @@ namespace GRIB2AppTools
 				}
 			} catch (Exception ex) {
 				string wMsg = ex.Message;
+				sw.Dispose();
 				MessageBox.Show("抽出3次メッシュの保に失敗しました。", "抽出メッシュ・データの保存", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 				return;
 			}
@@ -1589,6 +1616,7 @@ namespace GRIB2AppTools
 			}
 			catch (Exception ex) {
 				string wMsg = ex.Message;
+				sw.Dispose();
 				MessageBox.Show("抽出3次メッシュの保存に失敗しました。", "抽出メッシュ・データの保存", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 			}
 
@@ -1606,7 +1634,7 @@ namespace GRIB2AppTools
 			int wCount = 0;
 			string[] wWkData = new string[8601600];
 			try {
-				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
+				for (int i = 0; clsCommon.gLoad_MeshData3 != null && i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					wWk = clsCommon.gLoad_MeshData3[i].Trim();
 					if (wWk.Trim() != "") {
 						wWkData[wCount] = wWk.Trim();
@@ -1798,6 +1826,9 @@ namespace GRIB2AppTools
 			int wCount = 0;
 			string[] wWk = new string[8601600];
 			try {
+				if (clsCommon.gLoad_MeshData3 == null) {
+					clsCommon.gLoad_MeshData3 = new string[0];
+				}
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					wWork = clsCommon.gLoad_MeshData3[i].Trim();
 					if (wWork.Trim() != "") {
@@ -1900,6 +1931,10 @@ namespace GRIB2AppTools
 
 					Encoding sjisEncoding = Encoding.GetEncoding(932);
 					clsCommon.gLoad_MeshData3 = File.ReadAllLines(tFilePath, sjisEncoding);
+				}
+				else {
+					//開いた時に指定なし
+					clsCommon.gLoad_MeshData3 = null;
 				}
 
 			}

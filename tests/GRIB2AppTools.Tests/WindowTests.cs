@@ -60,6 +60,46 @@ namespace GRIB2AppTools.Tests
         }
 
         [Fact]
+        public void ExtractionWindow_RefusesALatitudeThatIsNotANumber()
+        {
+            string file = GribFile(new DateTime(2025, 1, 1, 0, 0, 0, DateTimeKind.Utc));
+            string outDir = Path.Combine(Grib2Builder.TempDir(), "out");
+            Directory.CreateDirectory(outDir);
+            using (var driver = new FormDriver()
+                .Then("frm002_AreaSelect", f => Click(f, "btnInFiles"))
+                .Then("DialogForm", d => Open(d, file))
+                .Then("frm002_AreaSelect", f =>
+                {
+                    FormDriver.Field<CheckBox>(f, "chkAllArea").Checked = false;
+                    FormDriver.Field<TextBox>(f, "txtIdoSt").Text = "abc";
+                    FormDriver.Field<TextBox>(f, "txtGRIBFileOut").Text = outDir;
+                    clsCommon.DEF_OUTPUT_DIR = outDir;
+                    Click(f, "btnGo");
+                })
+                .Answer(DialogResult.OK)     // start
+                .Answer(DialogResult.OK)     // 緯度/経度を数値で入力してください。
+                .Then("frm002_AreaSelect", f =>
+                {
+                    Assert.True(FormDriver.Field<Button>(f, "btnGo").Visible);
+                    Assert.Equal(Cursors.Default, f.Cursor);
+                    Click(f, "btnClose");
+                }))
+            {
+                using (var form = new frm002_AreaSelect()) form.ShowDialog();
+                Assert.True(driver.Done, string.Join(" / ", driver.Titles));
+                Assert.Equal("緯度/経度 範囲指定確認", driver.Titles[4]);
+            }
+            Assert.Empty(Directory.GetFileSystemEntries(outDir));
+            using (var form = new frm002_AreaSelect())   // 閉じる saved the text: the window opens again and shows it
+            {
+                form.Show();
+                Assert.Equal("abc", form.txtIdoSt.Text);
+                form.txtIdoSt.Text = "47.9958330";
+                form.btnClose.PerformClick();
+            }
+        }
+
+        [Fact]
         public void ExtractionWindow_RefusesAFileOfAnotherDayInTheTrial()
         {
             string file = GribFile(new DateTime(2025, 1, 2, 0, 0, 0, DateTimeKind.Utc));

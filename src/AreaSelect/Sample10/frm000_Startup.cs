@@ -44,6 +44,7 @@ namespace GRIB2AppTools
 			catch (Exception ex)
 			{
 				string MSG = ex.Message;
+				MessageBox.Show(MSG, "起動確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
 			}
 
 			this.Close();

@@ -71,7 +71,7 @@ namespace GRIB2AppTools
 
             //起動バッチの実行
             string WRK_BASDIR;
-            frm000_Startup frm0000_Startup;
+            frm000_Startup frm0000_Startup = null;
             try
             {
                 frm0000_Startup = new frm000_Startup();
@@ -81,6 +81,8 @@ namespace GRIB2AppTools
             catch (Exception ex)
             {
                 WRK_BASDIR = ex.Message;
+                if (frm0000_Startup != null) frm0000_Startup.Dispose();
+                MessageBox.Show(WRK_BASDIR, "起動確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             //ライセンスキー情報取得
@@ -127,6 +129,7 @@ namespace GRIB2AppTools
                 this.Visible = false;
                 Application.DoEvents();
                 frm001.ShowDialog();
+                frm001.Dispose();
                 this.WindowState = System.Windows.Forms.FormWindowState.Normal;
                 this.ShowInTaskbar = true;
                 this.Visible = true;
@@ -137,6 +140,7 @@ namespace GRIB2AppTools
                 this.WindowState = System.Windows.Forms.FormWindowState.Normal;
                 this.ShowInTaskbar = true;
                 this.Visible = true;
+                MessageBox.Show(MSG, "GRIBファイル情報確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
         }
@@ -162,6 +166,7 @@ namespace GRIB2AppTools
                 this.Visible = false;
                 Application.DoEvents();
                 frm002.ShowDialog();
+                frm002.Dispose();
                 this.WindowState = System.Windows.Forms.FormWindowState.Normal;
                 this.ShowInTaskbar = true;
                 this.Visible = true;
@@ -199,6 +204,7 @@ namespace GRIB2AppTools
                 this.Visible = false;
                 Application.DoEvents();
                 frm004.ShowDialog();
+                frm004.Dispose();
                 this.WindowState = System.Windows.Forms.FormWindowState.Normal;
                 this.ShowInTaskbar = true;
                 this.Visible = true;
@@ -209,6 +215,7 @@ namespace GRIB2AppTools
                 this.WindowState = System.Windows.Forms.FormWindowState.Normal;
                 this.ShowInTaskbar = true;
                 this.Visible = true;
+                MessageBox.Show(MSG, "データ表示確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 		}
         /*******************************************************************************/

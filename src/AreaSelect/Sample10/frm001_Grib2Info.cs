@@ -26,7 +26,7 @@ namespace GRIB2AppTools
 		/*******************************************************************************/
 		private void btnOpen_Click(System.Object sender, System.EventArgs e)
 		{
-			OpenFileDialog OpenFileDialog1;
+			OpenFileDialog OpenFileDialog1 = null;
 
 			try
 			{
@@ -55,6 +55,13 @@ namespace GRIB2AppTools
 			catch (Exception ex)
 			{
 				string MSG = ex.Message;
+				clsGrib2Control.GRIB2LOG_FLAG = false;
+				this.Cursor = Cursors.Default;
+				MessageBox.Show(MSG, "GRIBファイル読み込み確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
+			}
+			finally
+			{
+				if (OpenFileDialog1 != null) OpenFileDialog1.Dispose();
 			}
 			this.Cursor = Cursors.Default;
 		}

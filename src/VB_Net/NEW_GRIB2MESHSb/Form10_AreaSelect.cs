@@ -385,10 +385,12 @@ namespace GRIB2AppTools
                 chkAllArea.Checked = false;
             }
 
-            txtIdoSt.Text = clsCommon.To_Half_AdjustStr(double.Parse(bAREA_IDO_ST), 7);
-            txtIdoEd.Text = clsCommon.To_Half_AdjustStr(double.Parse(bAREA_IDO_ED), 7);
-            txtKeidoSt.Text = clsCommon.To_Half_AdjustStr(double.Parse(bAREA_KEIDO_ST), 7);
-            txtKeidoEd.Text = clsCommon.To_Half_AdjustStr(double.Parse(bAREA_KEIDO_ED), 7);
+            // 数値でない範囲(閉じる時に保存された入力)はそのまま表示する
+            double bAREA;
+            txtIdoSt.Text = double.TryParse(bAREA_IDO_ST, out bAREA) ? clsCommon.To_Half_AdjustStr(bAREA, 7) : bAREA_IDO_ST;
+            txtIdoEd.Text = double.TryParse(bAREA_IDO_ED, out bAREA) ? clsCommon.To_Half_AdjustStr(bAREA, 7) : bAREA_IDO_ED;
+            txtKeidoSt.Text = double.TryParse(bAREA_KEIDO_ST, out bAREA) ? clsCommon.To_Half_AdjustStr(bAREA, 7) : bAREA_KEIDO_ST;
+            txtKeidoEd.Text = double.TryParse(bAREA_KEIDO_ED, out bAREA) ? clsCommon.To_Half_AdjustStr(bAREA, 7) : bAREA_KEIDO_ED;
             txtIdoCnt.Text = bIDO_XY;
             txtKeidoCnt.Text = bKEIDO_XY;
             rBtnFileNew.Checked = true;
@@ -967,10 +969,20 @@ namespace GRIB2AppTools
                             double bArea_Keido_Start;
                             double bArea_Ido_End;
                             double bArea_Keido_End;
-                            bArea_Ido_Start = double.Parse(txtIdoSt.Text.Trim());
-                            bArea_Keido_Start = double.Parse(txtKeidoSt.Text.Trim());
-                            bArea_Ido_End = double.Parse(txtIdoEd.Text.Trim());
-                            bArea_Keido_End = double.Parse(txtKeidoEd.Text.Trim());
+                            if (!double.TryParse(txtIdoSt.Text.Trim(), out bArea_Ido_Start) || !double.TryParse(txtKeidoSt.Text.Trim(), out bArea_Keido_Start) || !double.TryParse(txtIdoEd.Text.Trim(), out bArea_Ido_End) || !double.TryParse(txtKeidoEd.Text.Trim(), out bArea_Keido_End))
+                            {
+                                Cursor = System.Windows.Forms.Cursors.Default;
+                                lblMsg01.Text = "設定が正しければ[実 行]ボタンを押してください。";
+                                System.Windows.Forms.MessageBox.Show("緯度/経度を数値で入力してください。", "緯度/経度 範囲指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
+                                btnGo.Visible = true;
+                                // 起動ボタン
+                                btnClose.Visible = true;
+                                // 閉じる
+                                chkStop.Visible = false;
+                                // ストップ
+                                txtIdoSt.Focus();
+                                return;
+                            }
                             Get_Ido_Keido_Counts(bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End);
                             pDATA_FilesCnt = s2 - s1 + 1;
                             // ファイル枚数
@@ -1236,10 +1248,10 @@ namespace GRIB2AppTools
                                 Application.DoEvents();
                                 sw.Stop();
                                 string stime;
-                                stime = string.Format("{0:0}", sw.Elapsed.Seconds).Trim() + "." + string.Format("{0:0}", sw.Elapsed.Milliseconds).Trim();
+                                stime = string.Format("{0:0}", (int)sw.Elapsed.TotalSeconds).Trim() + "." + string.Format("{0:000}", sw.Elapsed.Milliseconds).Trim();
                                 double ftime;
                                 ftime = double.Parse(stime) + 0.5d;
-                                bTotalTime = Total_ElapsedStr(ftime, pDATA_FilesCnt - (nn - 2));
+                                bTotalTime = Total_ElapsedStr(ftime, pDATA_FilesCnt - (nn - 1));
                                 lblStatus.Text = string.Format("{0,2:0#}", nn - 1).Trim() + " / " + string.Format("{0,2:0#}", pDATA_FilesCnt).Trim() + "  (" + bTotalTime + ")";
                                 if (clsCommon.gEXEC_Stop_Flag)
                                     break;
@@ -1400,10 +1412,11 @@ namespace GRIB2AppTools
             }
             else
             {
+                FolderBrowserDialog dFolder = null;
                 try
                 {
                     // データ入力先フォルダの指定
-                    var dFolder = new FolderBrowserDialog();
+                    dFolder = new FolderBrowserDialog();
                     dFolder.Description = "GRIBファイルの親フォルダを指定してください。";
                     dFolder.RootFolder = Environment.SpecialFolder.Desktop;
 
@@ -1477,6 +1490,11 @@ namespace GRIB2AppTools
                     }
 
                     return;
+                }
+                finally
+                {
+                    if (dFolder != null)
+                        dFolder.Dispose();
                 }
             }
 
@@ -2393,11 +2411,12 @@ namespace GRIB2AppTools
         /// </summary>
         private void DEMO_btnInFiles_Click(object sender, EventArgs e)
         {
+            OpenFileDialog dOpenFile = null;
             try
             {
                 clsCommon.gOk_CancelFlag = false;
                 // ＤＥＭＯ場合のディレクトリ指定ボタン
-                var dOpenFile = new OpenFileDialog();
+                dOpenFile = new OpenFileDialog();
                 // データ入力先ファイルの指定
                 if (Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG == 1)
                 {
@@ -2543,6 +2562,11 @@ namespace GRIB2AppTools
             {
                 string ErrMsg = ex.Message;
                 System.Windows.Forms.MessageBox.Show(ErrMsg, "入力ファイル指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            }
+            finally
+            {
+                if (dOpenFile != null)
+                    dOpenFile.Dispose();
             }
         }
     }

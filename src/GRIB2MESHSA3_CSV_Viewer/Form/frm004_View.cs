@@ -392,90 +392,90 @@ namespace GRIB2AppTools {
 
                     using (imggrp = Graphics.FromImage(PictureBox1.Image)) {
 
-                        //'指定テキストは数値であるか
-                        if (!double.TryParse(txtR1.Text.Trim(), out sR1)) {
-                            sR1 = 0;
-                            txtR1.Text = "0";
-                        }
-                        if (!double.TryParse(txtR2.Text.Trim(), out sR2)) {
-                            sR2 = 1;
-                            txtR2.Text = "1";
-                        }
-                        if (!double.TryParse(txtR3.Text.Trim(), out sR3)) {
-                            sR3 = 10;
-                            txtR3.Text = "10";
-                        }
-                        if (!double.TryParse(txtR4.Text.Trim(), out sR4)) {
-                            sR4 = 20;
-                            txtR4.Text = "20";
-                        }
-                        if (!double.TryParse(txtR5.Text.Trim(), out sR5)) {
-                            sR5 = 40;
-                            txtR5.Text = "40";
-                        }
-                        if (!double.TryParse(txtR6.Text.Trim(), out sR6)) {
-                            sR6 = 60;
-                            txtR6.Text = "60";
-                        }
-                        if (!double.TryParse(txtR7.Text.Replace("以上", "").Trim(), out sR7)) {
-                            sR7 = 60;
-                            txtR7.Text = "60";
-                        }
+                    //'指定テキストは数値であるか
+                    if (!double.TryParse(txtR1.Text.Trim(), out sR1)) {
+                        sR1 = 0;
+                        txtR1.Text = "0";
+                    }
+                    if (!double.TryParse(txtR2.Text.Trim(), out sR2)) {
+                        sR2 = 1;
+                        txtR2.Text = "1";
+                    }
+                    if (!double.TryParse(txtR3.Text.Trim(), out sR3)) {
+                        sR3 = 10;
+                        txtR3.Text = "10";
+                    }
+                    if (!double.TryParse(txtR4.Text.Trim(), out sR4)) {
+                        sR4 = 20;
+                        txtR4.Text = "20";
+                    }
+                    if (!double.TryParse(txtR5.Text.Trim(), out sR5)) {
+                        sR5 = 40;
+                        txtR5.Text = "40";
+                    }
+                    if (!double.TryParse(txtR6.Text.Trim(), out sR6)) {
+                        sR6 = 60;
+                        txtR6.Text = "60";
+                    }
+                    if (!double.TryParse(txtR7.Text.Replace("以上", "").Trim(), out sR7)) {
+                        sR7 = 60;
+                        txtR7.Text = "60";
+                    }
 
-                        for (i = 0; i <= numLatGridCount.Length - 1; i++) {
-                            iQ = numLatGridCount[i];
+                    for (i = 0; i <= numLatGridCount.Length - 1; i++) {
+                        iQ = numLatGridCount[i];
 
-                            for (j = 0; j <= numLngGridCount.Length - 1; j++) {
-                                iP = numLngGridCount[j];
-                                sg_X = clsGRIBCore.gKeido_XYData[j];
-                                sg_Y = clsGRIBCore.gIdo_XYData[i];
-                                Left_X = (sg_X - lonRight) * Lng_Rate + sLeft;
-                                Left_Y = (sg_Y - eLeft) * Lat_Rate + sTop;
-                                rect = new RectangleF((float)(Left_X - (BoxSize_Width * 0.5)), (float)(Left_Y - (BoxSize_Height * 0.5)), (float)BoxSize_Width, (float)BoxSize_Height);
-                                SData = clsGRIBCore.gGrib_Data[i, j];
+                        for (j = 0; j <= numLngGridCount.Length - 1; j++) {
+                            iP = numLngGridCount[j];
+                            sg_X = clsGRIBCore.gKeido_XYData[j];
+                            sg_Y = clsGRIBCore.gIdo_XYData[i];
+                            Left_X = (sg_X - lonRight) * Lng_Rate + sLeft;
+                            Left_Y = (sg_Y - eLeft) * Lat_Rate + sTop;
+                            rect = new RectangleF((float)(Left_X - (BoxSize_Width * 0.5)), (float)(Left_Y - (BoxSize_Height * 0.5)), (float)BoxSize_Width, (float)BoxSize_Height);
+                            SData = clsGRIBCore.gGrib_Data[i, j];
 
-                                if (SData < sR1) {
-                                } else if (SData == sR1) {
+                            if (SData < sR1) {
+                            } else if (SData == sR1) {
                                     if (txtR1.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR1.BackColor.R, txtR1.BackColor.G, txtR1.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData < sR2) {
+                            } else if (SData < sR2) {
                                     if (txtR2.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR2.BackColor.R, txtR2.BackColor.G, txtR2.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData < sR3) {
+                            } else if (SData < sR3) {
                                     if (txtR3.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR3.BackColor.R, txtR3.BackColor.G, txtR3.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData < sR4) {
+                            } else if (SData < sR4) {
                                     if (txtR4.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR4.BackColor.R, txtR4.BackColor.G, txtR4.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData < sR5) {
+                            } else if (SData < sR5) {
                                     if (txtR5.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR5.BackColor.R, txtR5.BackColor.G, txtR5.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData < sR6) {
+                            } else if (SData < sR6) {
                                     if (txtR6.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR6.BackColor.R, txtR6.BackColor.G, txtR6.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                } else if (SData >= sR7) {
+                            } else if (SData >= sR7) {
                                     if (txtR7.BackColor != Color.White) using (SolidBrush br = new SolidBrush(Color.FromArgb(iS, txtR7.BackColor.R, txtR7.BackColor.G, txtR7.BackColor.B))) imggrp.FillRectangle(br, rect);
-                                }
-
-                                //'外すと表示がされないので注意
-                                Application.DoEvents();
-
                             }
+
+                            //'外すと表示がされないので注意
+                            Application.DoEvents();
+
                         }
+                    }
 
-                        if (chkWaku.Checked == true) {
-                            //'範囲枠の表示
-                            Left_X = clsGRIBCore.gKeido_XYData[0];
-                            Left_Y = clsGRIBCore.gIdo_XYData[0];
-                            Right_X = clsGRIBCore.gKeido_XYData[(clsGRIBCore.gKeido_Cnt - 1)];
-                            Right_Y = clsGRIBCore.gIdo_XYData[(clsGRIBCore.gIdo_Cnt - 1)];
+                    if (chkWaku.Checked == true) {
+                        //'範囲枠の表示
+                        Left_X = clsGRIBCore.gKeido_XYData[0];
+                        Left_Y = clsGRIBCore.gIdo_XYData[0];
+                        Right_X = clsGRIBCore.gKeido_XYData[(clsGRIBCore.gKeido_Cnt - 1)];
+                        Right_Y = clsGRIBCore.gIdo_XYData[(clsGRIBCore.gIdo_Cnt - 1)];
 
-                            Left_X = (Left_X - lonRight) * Lng_Rate + sLeft;
-                            Left_Y = (Left_Y - eLeft) * Lat_Rate + sTop;
-                            Right_X = (Right_X - lonRight) * Lng_Rate + sLeft;
-                            Right_Y = (Right_Y - eLeft) * Lat_Rate + sTop;
+                        Left_X = (Left_X - lonRight) * Lng_Rate + sLeft;
+                        Left_Y = (Left_Y - eLeft) * Lat_Rate + sTop;
+                        Right_X = (Right_X - lonRight) * Lng_Rate + sLeft;
+                        Right_Y = (Right_Y - eLeft) * Lat_Rate + sTop;
 
-                            myPen = new Pen(Color.Black, 0.1F);
-                            imggrp.DrawLine(myPen, (int)Left_X, (int)Left_Y, (int)Right_X, (int)Left_Y);
-                            imggrp.DrawLine(myPen, (int)Right_X, (int)Left_Y, (int)Right_X, (int)Right_Y);
-                            imggrp.DrawLine(myPen, (int)Left_X, (int)Right_Y, (int)Right_X, (int)Right_Y);
-                            imggrp.DrawLine(myPen, (int)Left_X, (int)Left_Y, (int)Left_X, (int)Right_Y);
+                        myPen = new Pen(Color.Black, 0.1F);
+                        imggrp.DrawLine(myPen, (int)Left_X, (int)Left_Y, (int)Right_X, (int)Left_Y);
+                        imggrp.DrawLine(myPen, (int)Right_X, (int)Left_Y, (int)Right_X, (int)Right_Y);
+                        imggrp.DrawLine(myPen, (int)Left_X, (int)Right_Y, (int)Right_X, (int)Right_Y);
+                        imggrp.DrawLine(myPen, (int)Left_X, (int)Left_Y, (int)Left_X, (int)Right_Y);
                             myPen.Dispose();
-                        }
+                    }
 
                     }
                     PictureBox1.Refresh();

@@ -263,7 +263,7 @@ namespace Grib2Tools
 					clsGrib2Control.GRIB2LOG_DATA.AppendFormat("{0} -- {1}: {2}", no, no + 1, DATA_LEVEL[i]);
 				}
 				clsGrib2Control.GRIB2LOG_DATA.Append(System.Environment.NewLine);
-				no++;
+				no += 2;
 			}
 		}
 

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Grib2Tools;
 using Xunit;
@@ -126,6 +127,55 @@ namespace GRIB2AppTools.Tests
             using (var raf = new FileStream(file, FileMode.Open))
                 Assert.False(Grib2Section3.Read_Section3(raf));
             Assert.Equal(-9900, Grib2Section3.ERROR_CODE);
+        }
+
+        /// <summary>Runs <paramref name="test"/>, then gives every static field of clsGribDataType its value back (product 9).</summary>
+        static void KeepingDataTypes(Action test)
+        {
+            FieldInfo[] fields = typeof(clsGribDataType).GetFields(BindingFlags.Public | BindingFlags.Static);
+            object[] saved = fields.Select(f => f.GetValue(null)).ToArray();
+            try { test(); }
+            finally { for (int i = 0; i < fields.Length; i++) fields[i].SetValue(null, saved[i]); }
+        }
+
+        [Fact]
+        public void DataTypes_ApplicationTypeSaysWhetherItIsKnown()
+        {
+            KeepingDataTypes(() =>
+            {
+                Assert.True(clsGribDataType.Select_Application_Type(9));
+                Assert.Equal("GRIB_1KM", clsGribDataType.PROGRAM_NAME);
+                Assert.False(clsGribDataType.Select_Application_Type(11));
+                Assert.Equal(-9000, clsGribDataType.GRIB_PROGTYPE_ERROR);
+            });
+        }
+
+        [Fact]
+        public void DataTypes_PressureLevelFilesOfGsmAndMsmGetThePressureLevelLayout()
+        {
+            KeepingDataTypes(() =>
+            {
+                Func<string[]> cases = () => new[] { clsGribDataType.SECTION0_CASE, clsGribDataType.SECTION1_CASE, clsGribDataType.SECTION2_CASE,
+                    clsGribDataType.SECTION3_CASE, clsGribDataType.SECTION4_CASE, clsGribDataType.SECTION5_CASE, clsGribDataType.SECTION6_CASE,
+                    clsGribDataType.SECTION7_CASE, clsGribDataType.SECTION8_CASE };
+                clsGribDataType.GRIB_PROGTYPE_NUMBER = 6;
+                Assert.True(clsGribDataType.Select_Grib_DataType("Z__C_RJTD_20250101000000_GSM_GPV_Rjp_L-pall_FD0000-0312_grib2.bin"));
+                Assert.Equal(7, clsGribDataType.GRIB_DATATYPE_NUMBER);
+                Assert.Equal(clsGribDataType.TYPE_NAME07A, clsGribDataType.FILE_TYPE_NAME);
+                Assert.Equal(clsGribDataType.TYPE_CASE07A, cases());
+                Assert.Equal(clsGribDataType.TYPE_BYTES07A[4], new string(clsGribDataType.SECTION4_DATA));
+                Assert.True(clsGribDataType.Select_Grib_DataType("Z__C_RJTD_20250101000000_GSM_GPV_Rjp_Lsurf_FD0000-0312_grib2.bin"));
+                Assert.Equal(clsGribDataType.TYPE_CASE07, cases());
+
+                clsGribDataType.GRIB_PROGTYPE_NUMBER = 7;
+                Assert.True(clsGribDataType.Select_Grib_DataType("Z__C_RJTD_20250101000000_MSM_GPV_Rjp_L-pall_FH00-15_grib2.bin"));
+                Assert.Equal(8, clsGribDataType.GRIB_DATATYPE_NUMBER);
+                Assert.Equal(clsGribDataType.TYPE_NAME08A, clsGribDataType.FILE_TYPE_NAME);
+                Assert.Equal(clsGribDataType.TYPE_CASE08A, cases());
+                Assert.Equal(clsGribDataType.TYPE_BYTES08A[4], new string(clsGribDataType.SECTION4_DATA));
+                Assert.True(clsGribDataType.Select_Grib_DataType("Z__C_RJTD_20250101000000_MSM_GPV_Rjp_Lsurf_FH00-15_grib2.bin"));
+                Assert.Equal(clsGribDataType.TYPE_CASE08, cases());
+            });
         }
 
         [Fact]

@@ -62,6 +62,7 @@ namespace GRIB2AppTools.Tests
         [Fact]
         public void ExtractionWindow_RefusesAFileOfAnotherDayInTheTrial()
         {
+            Directory.CreateDirectory(Grib2Tools.clsGRIBCore.Get_UserPath());   // the settings folder, as at start (frm000_Startup)
             string file = GribFile(new DateTime(2025, 1, 2, 0, 0, 0, DateTimeKind.Utc));
             using (var driver = new FormDriver()
                 .Then("frm002_AreaSelect", f => Click(f, "btnInFiles"))

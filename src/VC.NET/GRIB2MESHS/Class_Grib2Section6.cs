@@ -94,7 +94,9 @@ namespace Grib2Tools
 
 			for (int i=0; i<aSize; i++)
 			{
-				DATA_BITMAPnn[i] = (byte)raf.ReadByte();
+				int aByte = raf.ReadByte();
+				if (aByte < 0) return flg;			// end of file
+				DATA_BITMAPnn[i] = (byte)aByte;
 			}
 
 			if (clsGrib2Control.GRIB2LOG_FLAG) Output_Section6_B_LogFile();

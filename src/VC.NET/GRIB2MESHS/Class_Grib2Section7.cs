@@ -80,7 +80,9 @@ namespace Grib2Tools
 
 				for (int i=0; i<aSize; i++)
 				{
-					DATA_RAW[i] = (byte)raf.ReadByte();
+					int aByte = raf.ReadByte();
+					if (aByte < 0) return flg;		// end of file
+					DATA_RAW[i] = (byte)aByte;
 				}
 
 				try
@@ -104,6 +106,8 @@ namespace Grib2Tools
 				catch (Exception ex)
 				{
 					string aErr = ex.Message;
+					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + aErr);
+					clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
 				
 					flg = false;
 				} 
@@ -157,7 +161,9 @@ namespace Grib2Tools
 
 				for (int i=0; i<aSize; i++)
 				{
-					DATA_RAW[i] = (byte)raf.ReadByte();
+					int aByte = raf.ReadByte();
+					if (aByte < 0) return flg;		// end of file
+					DATA_RAW[i] = (byte)aByte;
 				}
 
 				try
@@ -181,6 +187,8 @@ namespace Grib2Tools
 				catch (Exception ex)
 				{
 					string aErr = ex.Message;
+					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + aErr);
+					clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
 				
 					flg = false;
 				} 

@@ -79,6 +79,7 @@ namespace GRIB2AppTools
 			try
 			{
 				ret = WritePrivateProfileString(DESEC_SDF, DESEC_KEY_PASSWD, aPasswd.Trim(), strWorkFile + "\\" + INIFILE_NAME);
+				if (ret == 0) throw new System.IO.IOException("WritePrivateProfileString failed.");
 			}
 			catch(Exception ex)
 			{
@@ -162,6 +163,7 @@ namespace GRIB2AppTools
 				ret = WritePrivateProfileString(DESEC_SDF, DESEC_KEY_SAVEDIR, aSaveDir.Trim(), strWorkFile + "\\" + INIFILE_NAME);
 				ret = WritePrivateProfileString(DESEC_SDF, DESEC_KEY_SAVETYPE, aSaveType.Trim(), strWorkFile + "\\" + INIFILE_NAME);
 				ret = WritePrivateProfileString(DESEC_SDF, DESEC_KEY_TIMEDIRTYPE, aTimeDirType.Trim(), strWorkFile + "\\" + INIFILE_NAME);
+				if (ret == 0) throw new System.IO.IOException("WritePrivateProfileString failed.");
 
 			}
 			catch(Exception ex)
@@ -276,6 +278,7 @@ namespace GRIB2AppTools
 				ret = WritePrivateProfileString(DESEC_DAT, DESEC_KEY_KEIDOED, aKeidoEnd.Trim(), strWorkFile + "\\" + INIFILE_NAME);
 				ret = WritePrivateProfileString(DESEC_DAT, DESEC_KEY_IDOCNT, aIdoCounts.Trim(), strWorkFile + "\\" + INIFILE_NAME);
 				ret = WritePrivateProfileString(DESEC_DAT, DESEC_KEY_KEIDOCNT, aKeidoCounts.Trim(), strWorkFile + "\\" + INIFILE_NAME);
+				if (ret == 0) throw new System.IO.IOException("WritePrivateProfileString failed.");
 
 			}
 			catch(Exception ex)

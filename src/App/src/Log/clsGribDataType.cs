@@ -139,7 +139,7 @@ namespace Grib2Tools
         // Select_Application_Type クラスの初期化をする
         public static bool Select_Application_Type(int aAppType)
         {
-            bool retSelect_Application_Type = false;
+            bool retSelect_Application_Type = true;
             GRIB_PROGTYPE_NUMBER = aAppType;
             GRIB_PROGTYPE_ERROR = (int) 0;
             APP_NAME = "";
@@ -1000,6 +1000,31 @@ namespace Grib2Tools
                 retSelect_Grib_DataType = true;
                 break;
 			case 7:
+                //GSM 全球数値予報モデルGPV(日本域) 気圧面
+                if( aFilename.IndexOf( "_GSM_GPV_Rjp_L-pall_FD" )>0 )
+                {
+                    FILE_TYPE_NAME = TYPE_NAME07A;
+                    SECTION0_DATA = TYPE_BYTES07A[0].ToCharArray();
+                    SECTION1_DATA = TYPE_BYTES07A[1].ToCharArray();
+                    SECTION2_DATA = TYPE_BYTES07A[2].ToCharArray();
+                    SECTION3_DATA = TYPE_BYTES07A[3].ToCharArray();
+                    SECTION4_DATA = TYPE_BYTES07A[4].ToCharArray();
+                    SECTION5_DATA = TYPE_BYTES07A[5].ToCharArray();
+                    SECTION6_DATA = TYPE_BYTES07A[6].ToCharArray();
+                    SECTION7_DATA = TYPE_BYTES07A[7].ToCharArray();
+                    SECTION8_DATA = TYPE_BYTES07A[8].ToCharArray();
+                    SECTION0_CASE = TYPE_CASE07A[0];
+                    SECTION1_CASE = TYPE_CASE07A[1];
+                    SECTION2_CASE = TYPE_CASE07A[2];
+                    SECTION3_CASE = TYPE_CASE07A[3];
+                    SECTION4_CASE = TYPE_CASE07A[4];
+                    SECTION5_CASE = TYPE_CASE07A[5];
+                    SECTION6_CASE = TYPE_CASE07A[6];
+                    SECTION7_CASE = TYPE_CASE07A[7];
+                    SECTION8_CASE = TYPE_CASE07A[8];
+                    retSelect_Grib_DataType = true;
+                    break;
+                }
                 FILE_TYPE_NAME = TYPE_NAME07;
                 SECTION0_DATA = TYPE_BYTES07[0].ToCharArray();
                 SECTION1_DATA = TYPE_BYTES07[1].ToCharArray();
@@ -1022,6 +1047,31 @@ namespace Grib2Tools
                 retSelect_Grib_DataType = true;
                 break;
 			case 8:
+                //MSM メソ値予報モデル 気圧面
+                if( aFilename.IndexOf( "_MSM_GPV_Rjp_L-pall_FH" )>0 )
+                {
+                    FILE_TYPE_NAME = TYPE_NAME08A;
+                    SECTION0_DATA = TYPE_BYTES08A[0].ToCharArray();
+                    SECTION1_DATA = TYPE_BYTES08A[1].ToCharArray();
+                    SECTION2_DATA = TYPE_BYTES08A[2].ToCharArray();
+                    SECTION3_DATA = TYPE_BYTES08A[3].ToCharArray();
+                    SECTION4_DATA = TYPE_BYTES08A[4].ToCharArray();
+                    SECTION5_DATA = TYPE_BYTES08A[5].ToCharArray();
+                    SECTION6_DATA = TYPE_BYTES08A[6].ToCharArray();
+                    SECTION7_DATA = TYPE_BYTES08A[7].ToCharArray();
+                    SECTION8_DATA = TYPE_BYTES08A[8].ToCharArray();
+                    SECTION0_CASE = TYPE_CASE08A[0];
+                    SECTION1_CASE = TYPE_CASE08A[1];
+                    SECTION2_CASE = TYPE_CASE08A[2];
+                    SECTION3_CASE = TYPE_CASE08A[3];
+                    SECTION4_CASE = TYPE_CASE08A[4];
+                    SECTION5_CASE = TYPE_CASE08A[5];
+                    SECTION6_CASE = TYPE_CASE08A[6];
+                    SECTION7_CASE = TYPE_CASE08A[7];
+                    SECTION8_CASE = TYPE_CASE08A[8];
+                    retSelect_Grib_DataType = true;
+                    break;
+                }
                 FILE_TYPE_NAME = TYPE_NAME08;
                 SECTION0_DATA = TYPE_BYTES08[0].ToCharArray();
                 SECTION1_DATA = TYPE_BYTES08[1].ToCharArray();

@@ -236,14 +236,14 @@ namespace Grib2Tools
             DATA_24 = GribNumbers.int1(raf);         // 24　第一固定面の尺度因子
             DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
-            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)Math.Pow(tmpValue25_28, -DATA_24);
+            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
 
             DATA_29 = GribNumbers.int1(raf);         // 29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf);         // 30　第二固定面の尺度因子
             DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
 
             int tmpValue31_34 = DATA_31_34;
-            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)Math.Pow(tmpValue31_34, -DATA_30);
+            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
 
             DATA_35_36 = GribNumbers.int2(raf);      // 35-36　年		（世界時を使用）
             DATA_37 = GribNumbers.int1(raf);         // 37　月
@@ -268,15 +268,15 @@ namespace Grib2Tools
 
             DATA_59_66 = 0;                          // 59-66　連続する統計処理される量の時間間隔
             for (int i = 0; i < 8; i++)
-                DATA_59_66 += GribNumbers.int1(raf);
+                DATA_59_66 = (DATA_59_66 << 8) | raf.ReadByte();
 
             DATA_67_74 = 0;                          // 67-74　Product definition template ４．５内の第一固定面によって定義された各固定面において得られた時間平均に使われる統計処理の時間間隔
             for (int i = 0; i < 8; i++)
-                DATA_67_74 += GribNumbers.int1(raf);
+                DATA_67_74 = (DATA_67_74 << 8) | raf.ReadByte();
             
             DATA_75_82 = 0;                          // 75-82　非欠損量の総計            
             for (int i = 0; i < 8; i++)
-                DATA_75_82 += GribNumbers.int1(raf);
+                DATA_75_82 = (DATA_75_82 << 8) | raf.ReadByte();
 
             /// ログファイル出力
             if (clsGrib2Control.GRIB2LOG_FLAG == true) Output_Section4_A_LogFile();
@@ -459,12 +459,12 @@ namespace Grib2Tools
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
             DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
-            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)Math.Pow(tmpValue25_28, -DATA_24);
+            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
             DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
-            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)Math.Pow(tmpValue31_34, -DATA_30);
+            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
             DATA_35_36 = GribNumbers.int2(raf); // 35-36　年		（世界時を使用）
             DATA_37 = GribNumbers.int1(raf); //      37　月
             DATA_38 = GribNumbers.int1(raf); //      38　日
@@ -489,15 +489,15 @@ namespace Grib2Tools
 
             DATA_59_66 = 0;                          // 59-66　連続する統計処理される量の時間間隔
             for (int i = 0; i < 8; i++)
-                DATA_59_66 += GribNumbers.int1(raf);
+                DATA_59_66 = (DATA_59_66 << 8) | raf.ReadByte();
 
             DATA_67_74 = 0;                          // 67-74　Product definition template ４．５内の第一固定面によって定義された各固定面において得られた時間平均に使われる統計処理の時間間隔
             for (int i = 0; i < 8; i++)
-                DATA_67_74 += GribNumbers.int1(raf);
+                DATA_67_74 = (DATA_67_74 << 8) | raf.ReadByte();
             
             DATA_75_82 = 0;                          // 75-82　非欠損量の総計
             for (int i = 0; i < 8; i++)
-                DATA_75_82 += GribNumbers.int1(raf);
+                DATA_75_82 = (DATA_75_82 << 8) | raf.ReadByte();
 
             DATA_83_84 = GribNumbers.int2(raf);
             DATA_85 = GribNumbers.int1(raf);
@@ -642,7 +642,7 @@ namespace Grib2Tools
             /// 分位点
             for (int i = 0; i < DATA_83_84; i++)
             {
-                clsGrib2Control.GRIB2LOG_DATA.AppendFormat(" {0} --  {1}: {2}", 86 + i, 87 + i, DATA_86_87[i]);
+                clsGrib2Control.GRIB2LOG_DATA.AppendFormat(" {0} --  {1}: {2}", 86 + 2 * i, 87 + 2 * i, DATA_86_87[i]);
                 clsGrib2Control.GRIB2LOG_DATA.Append(System.Environment.NewLine);
             }
         }
@@ -704,12 +704,12 @@ namespace Grib2Tools
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
             DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
-            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)Math.Pow(tmpValue25_28, -DATA_24);
+            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
             DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
-            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)Math.Pow(tmpValue31_34, -DATA_30);
+            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
 
             /// ログファイル出力
             if (clsGrib2Control.GRIB2LOG_FLAG == true) Output_Section4_C_LogFile();
@@ -837,12 +837,12 @@ namespace Grib2Tools
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
             DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
-            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)Math.Pow(tmpValue25_28, -DATA_24);
+            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
             DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
-            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)Math.Pow(tmpValue31_34, -DATA_30);
+            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
             DATA_35_36 = GribNumbers.int2(raf); // 35-36　年		（世界時を使用）
             DATA_37 = GribNumbers.int1(raf); //      37　月
             DATA_38 = GribNumbers.int1(raf); //      38　日
@@ -1032,12 +1032,12 @@ namespace Grib2Tools
             DATA_24 = GribNumbers.int1(raf);         // 24　第一固定面の尺度因子
             DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
-            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)Math.Pow(tmpValue25_28, -DATA_24);
+            FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf);         // 29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf);         // 30　第二固定面の尺度因子
             DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
-            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)Math.Pow(tmpValue31_34, -DATA_30);
+            SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
 
             DATA_35 = GribNumbers.int1(raf);
             

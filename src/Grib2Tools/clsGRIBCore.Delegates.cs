@@ -5,11 +5,11 @@ namespace Grib2Tools
 {
   public static partial class clsGRIBCore
   {
-    private sealed partial class d
+    private sealed partial class GribDataCsvWriter
     {
       public string wWriteOutFile;
 
-      public void h()
+      public void WriteCsv()
       {
         StringBuilder stringBuilder = new StringBuilder();
         stringBuilder.Append(clsGRIBCore.gGrib_DateTime.Trim() + clsGRIBCore.gWRITE_DATETIME_A);
@@ -26,37 +26,33 @@ namespace Grib2Tools
         stringBuilder.Append(Environment.NewLine);
         stringBuilder.Append("格子数  ," + clsGRIBCore.gKeido_Cnt.ToString().Trim());
         stringBuilder.Append(Environment.NewLine);
-        int num = 0;
-        double[] array = clsGRIBCore.gKeido_XYData;
-        for (int i = 0; i < array.Length; i++)
+        int index = 0;
+        for (int i = 0; i < clsGRIBCore.gKeido_XYData.Length; i++)
         {
-          stringBuilder.Append("," + string.Format("{0:###0.######0}", clsGRIBCore.gKeido_XYData[num]).Trim());
-          num++;
+          stringBuilder.Append("," + string.Format("{0:###0.######0}", clsGRIBCore.gKeido_XYData[index]).Trim());
+          index++;
         }
         stringBuilder.Append(Environment.NewLine);
-        num = 0;
-        array = clsGRIBCore.gIdo_XYData;
-        for (int i = 0; i < array.Length; i++)
+        index = 0;
+        for (int i = 0; i < clsGRIBCore.gIdo_XYData.Length; i++)
         {
-          stringBuilder.Append(string.Format("{0:###0.######0}", clsGRIBCore.gIdo_XYData[num]).Trim());
+          stringBuilder.Append(string.Format("{0:###0.######0}", clsGRIBCore.gIdo_XYData[index]).Trim());
           int col = 0;
-          double[] array2 = clsGRIBCore.gKeido_XYData;
-          for (int j = 0; j < array2.Length; j++)
+          for (int j = 0; j < clsGRIBCore.gKeido_XYData.Length; j++)
           {
-            stringBuilder.Append("," + clsGRIBCore.gGrib_Data[num, col].ToString().Trim());
+            stringBuilder.Append("," + clsGRIBCore.gGrib_Data[index, col].ToString().Trim());
             col++;
           }
           stringBuilder.Append(Environment.NewLine);
-          num++;
+          index++;
         }
-        Encoding @default = Encoding.Default;
-        System.IO.File.WriteAllText(this.wWriteOutFile, stringBuilder.ToString(), @default);
+        System.IO.File.WriteAllText(this.wWriteOutFile, stringBuilder.ToString(), Encoding.Default);
       }
     }
 
-    private sealed class f
+    private sealed class ParallelFailureHandler
     {
-      public bool j(Exception e)
+      public bool Handle(Exception e)
       {
         Console.WriteLine("  {0}: Failed with {1}", this.label, e.GetType().ToString());
         System.Environment.CurrentDirectory = this.CurrentDirectoryStr;
@@ -71,9 +67,9 @@ namespace Grib2Tools
       public string label;
     }
 
-    private sealed class g
+    private sealed class KeidoParser
     {
-      public void k(int ii)
+      public void ParseKeido(int ii)
       {
         clsGRIBCore.gKeido_XYData[ii - 1] = double.Parse(this.wAry[ii].Trim());
       }

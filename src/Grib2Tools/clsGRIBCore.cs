@@ -354,8 +354,8 @@ namespace Grib2Tools
                     {
                         Write_GRIB2_Convert_DataCore2();
 
-                        GRIB2_ALL_ProcessDelegate OL = new GRIB2_ALL_ProcessDelegate(Write_GRIB2_DataA);
-                        int iRet = OL.Invoke(aOutFile, aInfoFlag, aSkipCnt);
+                        GRIB2_ALL_ProcessDelegate proc = new GRIB2_ALL_ProcessDelegate(Write_GRIB2_DataA);
+                        int iRet = proc.Invoke(aOutFile, aInfoFlag, aSkipCnt);
                         if (iRet != 0)
                         {
                             throw new NotSupportedException("Grib2 failed to find data of record");
@@ -409,12 +409,12 @@ namespace Grib2Tools
                 }
 
 
-                bool b;
+                bool section8readed;
                 if (clsGrib2Control.raf.Position > 4)
                 {
                     clsGrib2Control.raf.Seek((clsGrib2Control.raf.Position - 4), SeekOrigin.Begin);
-                    b = Grib2Section8.Read_Section8(clsGrib2Control.raf);
-                    if (!b)
+                    section8readed = Grib2Section8.Read_Section8(clsGrib2Control.raf);
+                    if (!section8readed)
                     {
                         clsGrib2Control.GRIB2_CloseFile();
                         throw new ApplicationException("Grib2 failed to find end of record");
@@ -425,8 +425,8 @@ namespace Grib2Tools
 
                 long pos = 0;
 
-                bool flag = true;
-                bool flag2 = true;
+                bool section0readed = true;
+                bool section2readed = true;
 
                 clsGrib2Control.SECTION4_COUNTS = 0;
 
@@ -440,7 +440,7 @@ namespace Grib2Tools
                         iSelect = clsParameterCategorys.SELECT_OUT[clsGrib2Control.SECTION4_COUNTS];
                     }
 
-                    if (flag)
+                    if (section0readed)
                     {
                         ret = Grib2Section0.Read_Section0(clsGrib2Control.raf);
                         if (!ret)
@@ -457,9 +457,9 @@ namespace Grib2Tools
                         }
                     }
 
-                    flag = false;
+                    section0readed = false;
 
-                    if (flag2)
+                    if (section2readed)
                     {
                         ret = Grib2Section2.Read_Section2(clsGrib2Control.raf);
                         if (!ret)
@@ -530,7 +530,7 @@ namespace Grib2Tools
 
                     if (clsGrib2Control.raf.Position > clsGrib2Control.raf.Length)
                     {
-                        clsGrib2Control.GRIB2LOG_DATA.AppendFormat("------------ ending 7777 missing ----------", new object[0]);
+                        clsGrib2Control.GRIB2LOG_DATA.AppendFormat("------------ ending 7777 missing ----------");
                         clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
                         clsGrib2Control.raf.Seek(0, SeekOrigin.Begin);
                         break;
@@ -546,8 +546,8 @@ namespace Grib2Tools
                         clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
                         clsGrib2Control.GRIB2LOG_DATA.AppendFormat("   1 --   4: {0}", 7777);
                         clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
-                        flag = true;
-                        flag2 = true;
+                        section0readed = true;
+                        section2readed = true;
                     }
                     else
                     {
@@ -557,31 +557,31 @@ namespace Grib2Tools
                         'decides which sections are read on the next loop.
                         */
 
-                        int s0 = GribNumbers.int1(clsGrib2Control.raf);
+                        int section_num = GribNumbers.int1(clsGrib2Control.raf);
                         clsGrib2Control.raf.Seek((clsGrib2Control.raf.Position - 5), SeekOrigin.Begin);
 
-                        if (s0 == 3)
+                        if (section_num == 3)
                         {
-                            flag = false;
-                            flag2 = true;
+                            section0readed = false;
+                            section2readed = true;
                         }
-                        else if (s0 == 4)
+                        else if (section_num == 4)
                         {
-                            flag = false;
-                            flag2 = false;
+                            section0readed = false;
+                            section2readed = false;
                         }
                         else
                         {
-                            b = Grib2Section8.Read_Section8(clsGrib2Control.raf);
-                            if (b)
+                            section8readed = Grib2Section8.Read_Section8(clsGrib2Control.raf);
+                            if (section8readed)
                             {
                                 //read sect 0,1, and 2 on next loop
-                                flag = true;
-                                flag2 = true;
+                                section0readed = true;
+                                section2readed = true;
                             }
                             else
                             {
-                                clsGrib2Control.GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------", new object[0]);
+                                clsGrib2Control.GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------");
                                 clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
 
                                 clsGrib2Control.GRIB2_CloseFile();
@@ -621,8 +621,8 @@ namespace Grib2Tools
                                 aKeido_End = gKeido_End;
                             }
 
-                            GRIB2_SELECT_ProcessDelegate OL = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataS);
-                            int iRet = OL.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, i, iSelect);
+                            GRIB2_SELECT_ProcessDelegate proc = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataS);
+                            int iRet = proc.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, i, iSelect);
                             if (iRet != 0)
                             {
                                 throw new NotSupportedException("Grib2 failed to find data of record");
@@ -687,10 +687,10 @@ namespace Grib2Tools
 
                     int aSELECT = 0;
 
-                    GRIB2_SELECT_ProcessDelegate OL = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataTM);   // 0:緯度x経度
-                    if (aCSVOutType == 1) OL = Write_GRIB2_DataTMIDO;                                           // 1:緯度
-                    if (aCSVOutType == 2) OL = Write_GRIB2_DataTMKEIDO;                                         // 2:経度
-                    int iRet = OL.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, 1);
+                    GRIB2_SELECT_ProcessDelegate proc = new GRIB2_SELECT_ProcessDelegate(Write_GRIB2_DataTM); // 0:緯度x経度
+                    if (aCSVOutType == 1) proc = Write_GRIB2_DataTMIDO;                                         // 1:緯度
+                    if (aCSVOutType == 2) proc = Write_GRIB2_DataTMKEIDO;                                       // 2:経度
+                    int iRet = proc.Invoke(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, 1);
                     if (iRet == 0 && aCSVOutType == 0) iRet = Write_GRIB2_DataTM_TIME(aOutFile, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, aSELECT, 1);
                     if (iRet != 0)
                     {

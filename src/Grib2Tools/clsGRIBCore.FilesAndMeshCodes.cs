@@ -613,7 +613,7 @@ namespace Grib2Tools
                 gData_GeMaxDataCnt = lineData.Length;
                 System.Array.Resize(ref gData_GeMaxData, gData_GeMaxDataCnt);
 
-                for (i = 0; i < (int)gData_GeMaxDataCnt; i++)
+                for (i = 0; i < gData_GeMaxDataCnt; i++)
                 {
                     try
                     {
@@ -698,7 +698,7 @@ namespace Grib2Tools
                 sw.WriteLine("Level Max Counts , " + LevelData.Length.ToString());
                 //////////////
                 sw.WriteLine("Level No. , Index number");
-                for (i = 0; i < (int)LevelData.Length; i++)
+                for (i = 0; i < LevelData.Length; i++)
                 {
                     sw.Write(String.Format("{0:###0}", i).Trim());
                     sw.Write(",");

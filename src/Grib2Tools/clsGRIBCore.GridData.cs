@@ -329,7 +329,7 @@ namespace Grib2Tools
 
                     inputStr = sr.ReadLine(); // Y成分細分値
                     WordArray = inputStr.Split(',');
-                    gIdo_Dt = (float)float.Parse(WordArray[1].Trim());
+                    gIdo_Dt = float.Parse(WordArray[1].Trim());
 
                     inputStr = sr.ReadLine();  // Y方向格子数
                     WordArray = inputStr.Split(',');
@@ -341,7 +341,7 @@ namespace Grib2Tools
 
                     inputStr = sr.ReadLine(); // X成分細分値
                     WordArray = inputStr.Split(',');
-                    gKeido_Dt = (float)float.Parse(WordArray[1].Trim());
+                    gKeido_Dt = float.Parse(WordArray[1].Trim());
 
                     inputStr = sr.ReadLine(); // X方向格子数
                     WordArray = inputStr.Split(',');

@@ -479,7 +479,7 @@ namespace Grib2Tools
                             {
                                 bw_out.Write(wIdo);
                                 bw_out.Write(wKeido);
-                                bw_out.Write((int)gKeido_Cnt);
+                                bw_out.Write(gKeido_Cnt);
                                 for (int J_CNT = 0; J_CNT < gKeido_Cnt; J_CNT++)
                                 {
                                     if (iCnt < gKeido_Cnt)

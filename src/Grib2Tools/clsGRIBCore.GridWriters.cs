@@ -798,9 +798,7 @@ namespace Grib2Tools
                     wWriteData.Append(Environment.NewLine);
                 }
 
-                Encoding enc;
-                enc = Encoding.Default;
-                System.IO.File.WriteAllText(wOutFileCsv, wWriteData.ToString(), enc);
+                System.IO.File.WriteAllText(wOutFileCsv, wWriteData.ToString(), Encoding.Default);
                 
             }
             catch (Exception ex)

@@ -767,9 +767,7 @@ namespace Grib2Tools
 
             try
             {
-                int cnt_File = 0;
-
-                cnt_File = action();
+                action();
             }
             catch (AggregateException ae)
             {

@@ -32,7 +32,6 @@ namespace Grib2Tools
                 cIdo_Start = 0;
                 for (var tmpI = 0; tmpI < NO_KIJUN.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN[tmpI];
                     if ((gIdo_XYData[tmpI] >= aIdo_Start))
                     {
                         cIdo_Start = tmpI;
@@ -46,7 +45,6 @@ namespace Grib2Tools
                 cIdo_End = gIdo_Cnt - 1;
                 for (var tmpI = 0; tmpI < NO_KIJUN.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN[tmpI];
                     if ((gIdo_XYData[tmpI] >= (aIdo_End - 0.000000001)))
                     {
                         cIdo_End = tmpI;
@@ -63,7 +61,6 @@ namespace Grib2Tools
                 cKeido_Start = 0;
                 for (var tmpI = 0; tmpI < NO_KIJUN_KEIDO.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN_KEIDO[tmpI];
                     if ((gKeido_XYData[tmpI] <= aKeido_Start))
                     {
                         cKeido_Start = tmpI;
@@ -77,7 +74,6 @@ namespace Grib2Tools
                 cKeido_End = gKeido_Cnt - 1;
                 for (var tmpI = 0; tmpI < NO_KIJUN_KEIDO.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN_KEIDO[tmpI];
                     if ((gKeido_XYData[tmpI] <= (aKeido_End + 0.000000001)))
                     {
                         cKeido_End = tmpI;
@@ -332,7 +328,6 @@ namespace Grib2Tools
                 cIdo_Start = 0;
                 for (var tmpI = 0; tmpI < NO_KIJUN.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN[tmpI];
                     if ((gIdo_XYData[tmpI] >= aIdo_Start))
                     {
                         cIdo_Start = tmpI;
@@ -346,7 +341,6 @@ namespace Grib2Tools
                 cIdo_End = gIdo_Cnt - 1;
                 for (var tmpI = 0; tmpI < NO_KIJUN.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN[tmpI];
                     if ((gIdo_XYData[tmpI] >= (aIdo_End - 0.000000001)))
                     {
                         cIdo_End = tmpI;
@@ -363,7 +357,6 @@ namespace Grib2Tools
                 cKeido_Start = 0;
                 for (var tmpI = 0; tmpI < NO_KIJUN_KEIDO.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN_KEIDO[tmpI];
                     if ((gKeido_XYData[tmpI] <= aKeido_Start))
                     {
                         cKeido_Start = tmpI;
@@ -377,7 +370,6 @@ namespace Grib2Tools
                 cKeido_End = gKeido_Cnt - 1;
                 for (var tmpI = 0; tmpI < NO_KIJUN_KEIDO.Length; tmpI++)
                 {
-                    var tmpVal = NO_KIJUN_KEIDO[tmpI];
                     if ((gKeido_XYData[tmpI] <= (aKeido_End + 0.000000001)))
                     {
                         cKeido_End = tmpI;

@@ -526,9 +526,9 @@ namespace Grib2Tools
             }
 
 
-            string DateTime;
+            string DateTimeStr;
 
-            DateTime = GET_Headers_StringData(clsGribDataType.GRIB_DATATYPE_NUMBER, true);
+            DateTimeStr = GET_Headers_StringData(clsGribDataType.GRIB_DATATYPE_NUMBER, true);
 
             bool WriteFlag;
 
@@ -567,7 +567,7 @@ namespace Grib2Tools
 
                     using (StreamWriter sw = new StreamWriter(GribInfoFilePath, WriteFlag, System.Text.Encoding.Default))
                     {
-                        sw.WriteLine(Get_File_Name(OutFileName) + "," + gGrib_DateTime.Trim() + DateTime.Trim());
+                        sw.WriteLine(Get_File_Name(OutFileName) + "," + gGrib_DateTime.Trim() + DateTimeStr.Trim());
                         sw.Close();
                         sw.Dispose();
                     }
@@ -586,7 +586,7 @@ namespace Grib2Tools
             {
                 StringBuilder InputStr = new StringBuilder();
 
-                InputStr.Append(gGrib_DateTime.Trim() + DateTime);
+                InputStr.Append(gGrib_DateTime.Trim() + DateTimeStr);
 
                 InputStr.Append(Environment.NewLine);
                 InputStr.Append("初期緯度," + string.Format("{0:###0.######0}", gIdo_XYData[kajiIDO_START]).Trim());

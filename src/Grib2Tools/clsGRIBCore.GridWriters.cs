@@ -279,8 +279,8 @@ namespace Grib2Tools
                         //
                         // MESH
                         //
-                        GRIB2_MESH_ProcessDelegate s = new GRIB2_MESH_ProcessDelegate(Write_GRIB2_DataMESH);
-                        ret_val = s(aOutFileCore, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, index, aDataFlag, aMeshType);
+                        GRIB2_MESH_ProcessDelegate proc = new GRIB2_MESH_ProcessDelegate(Write_GRIB2_DataMESH);
+                        ret_val = proc(aOutFileCore, aIdo_Start, aKeido_Start, aIdo_End, aKeido_End, index, aDataFlag, aMeshType);
                         if (ret_val != 0)
                         {
                             throw new NotSupportedException("Grib2 failed to find data of record");
@@ -987,7 +987,7 @@ namespace Grib2Tools
             // 日付時刻
             //---------------------------
             string[] sTimeTable = gWRITE_DATETIME_TM.Split(',');
-            string sTime = "";
+            string wWorkGridFile = "";
             string wWriteDateTime = sTimeTable[1].Replace(" ", ",").Trim();
 
             try
@@ -996,20 +996,20 @@ namespace Grib2Tools
                 {
                     if (gSECTION4_MAXCnt > 1)
                     {
-                        sTime = wWorkPathName.Trim() + '\\' + 
+                        wWorkGridFile = wWorkPathName.Trim() + '\\' + 
                                 gGrib_DateYYYY.Trim() + '_' +
                                 String.Format("{0:###0.######0}", gIdo_XYData[I_CNT]).Replace(".", "_").Trim() + 
                                 ".CSV";
                     }
                     else
                     {
-                        sTime = wWorkPathName.Trim() + '\\' +
+                        wWorkGridFile = wWorkPathName.Trim() + '\\' +
                                 gGrib_DateYYYY.Trim() + '_' +
                                 String.Format("{0:###0.######0}", gIdo_XYData[I_CNT]).Replace(".", "_").Trim() + 
                                 ".CSV";
                     }
 
-                    if (System.IO.File.Exists(sTime) == true && bHEADER_FLAG == true)
+                    if (System.IO.File.Exists(wWorkGridFile) == true && bHEADER_FLAG == true)
                     {
                         wWriteData = new StringBuilder();
                         wWriteData.Append(wWriteDateTime);
@@ -1018,7 +1018,7 @@ namespace Grib2Tools
                             wWriteData.Append("," + gGrib_Data[I_CNT, J_CNT].ToString().Trim());
                         }
 
-                        using (StreamWriter wStrmWriter = new StreamWriter(sTime, bHEADER_FLAG, Encoding.Default))
+                        using (StreamWriter wStrmWriter = new StreamWriter(wWorkGridFile, bHEADER_FLAG, Encoding.Default))
                         {
                             wStrmWriter.WriteLine(wWriteData.ToString());
                             wStrmWriter.Close();
@@ -1050,7 +1050,7 @@ namespace Grib2Tools
                             wWriteData.Append("," + gGrib_Data[I_CNT, J_CNT].ToString().Trim());
                         }
 
-                        using (StreamWriter wStrmWriter = new StreamWriter(sTime, bHEADER_FLAG, Encoding.Default))
+                        using (StreamWriter wStrmWriter = new StreamWriter(wWorkGridFile, bHEADER_FLAG, Encoding.Default))
                         {
                             wStrmWriter.WriteLine(wWriteDataH1.ToString());
                             wStrmWriter.WriteLine(wWriteDataH2.ToString());
@@ -1074,7 +1074,7 @@ namespace Grib2Tools
                 ERROR_CODE = 9160;
                 return (-1);
             }
-            sTime = null;
+            wWorkGridFile = null;
             wWriteDateTime = null;
 
             return (0);

@@ -22,9 +22,9 @@ namespace Grib2Tools
 
             try
             {
-                int[] a = new int[gIdo_Cnt];
+                int[] wIdoIdxTable = new int[gIdo_Cnt];
                 GRIB2_IdoS_IndexNo = 0; i = 0;
-                foreach (int i_loopVariable in a)
+                foreach (int i_loopVariable in wIdoIdxTable)
                 {
                     ii = i_loopVariable;
                     if (gIdo_XYData[i] >= aIdo_Start)
@@ -39,7 +39,7 @@ namespace Grib2Tools
                 }
 
                 GRIB2_IdoE_IndexNo = gIdo_Cnt - 1; i = 0;
-                foreach (int i_loopVariable in a)
+                foreach (int i_loopVariable in wIdoIdxTable)
                 {
                     ii = i_loopVariable;
                     if (gIdo_XYData[i] >= aIdo_End - 0.000000001)
@@ -53,9 +53,9 @@ namespace Grib2Tools
                     i = i + 1;
                 }
 
-                int[] b = new int[gKeido_Cnt];
+                int[] wKeidoIdxTable = new int[gKeido_Cnt];
                 GRIB2_KeidoS_IndexNo = 0; i = 0;
-                foreach (int i_loopVariable in b)
+                foreach (int i_loopVariable in wKeidoIdxTable)
                 {
                     ii = i_loopVariable;
                     if (gKeido_XYData[i] <= aKeido_Start)
@@ -70,7 +70,7 @@ namespace Grib2Tools
                 }
 
                 GRIB2_KeidoE_IndexNo = gKeido_Cnt - 1; i = 0;
-                foreach (int i_loopVariable in b)
+                foreach (int i_loopVariable in wKeidoIdxTable)
                 {
                     ii = i_loopVariable;
                     if (gKeido_XYData[i] <= aKeido_End + 0.000000001)

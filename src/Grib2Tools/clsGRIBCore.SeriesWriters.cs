@@ -168,19 +168,19 @@ namespace Grib2Tools
             var strLineTegi = new System.Text.StringBuilder();
             var strLineIDO = new System.Text.StringBuilder();
             var strLineKEIDO = new System.Text.StringBuilder();
-            var tmpOutputFolderDayKEIDO = (Get_Directory_Name(aOutFile) + ("\\"
+            var tmpOutputFolderDayIDO = (Get_Directory_Name(aOutFile) + ("\\"
                         + gGrib_DateYYYY.Trim()));
-            if ((System.IO.Directory.Exists(tmpOutputFolderDayKEIDO) == false))
+            if ((System.IO.Directory.Exists(tmpOutputFolderDayIDO) == false))
             {
-                System.IO.Directory.CreateDirectory(tmpOutputFolderDayKEIDO);
+                System.IO.Directory.CreateDirectory(tmpOutputFolderDayIDO);
 
             }
 
 
-            var tmpDATETIME_TMKEIDO = gWRITE_DATETIME_TMIDO.Split(',');
+            var tmpDATETIME_TMIDO = gWRITE_DATETIME_TMIDO.Split(',');
 
 
-            var tmpDataTextTIME = tmpDATETIME_TMKEIDO[1].Replace(" ", ",").Trim();
+            var tmpDataTextTIME = tmpDATETIME_TMIDO[1].Replace(" ", ",").Trim();
 
             #region "出力処理"
             try
@@ -212,14 +212,14 @@ namespace Grib2Tools
                     if ((gSECTION4_MAXCnt > 1))
                     {
 
-                        tmpOutputFileNIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
+                        tmpOutputFileNIDO = (tmpOutputFolderDayIDO.Trim() + ("\\" 
                                     + (gGrib_DateYYYY.Trim() + ("_" 
                                     + (String.Format("{0:###0.######0}", gIdo_XYData[I]).Replace(".", "_").Trim() + ".CSV")))));
                     }
                     else
                     {
 
-                        tmpOutputFileNIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
+                        tmpOutputFileNIDO = (tmpOutputFolderDayIDO.Trim() + ("\\" 
                                     + (gGrib_DateYYYY.Trim() + ("_" 
                                     + (String.Format("{0:###0.######0}", gIdo_XYData[I]).Replace(".", "_").Trim() + ".CSV")))));
                     }
@@ -504,18 +504,18 @@ namespace Grib2Tools
                 for (I = cKeido_Start; I <= cKeido_End; I++)
                 {
                     #region "出力ファイル名（経度ごと）取得"
-                    string tmpOutputFileNIDO;
+                    string tmpOutputFileNKEIDO;
                     if ((gSECTION4_MAXCnt > 1))
                     {
 
-                        tmpOutputFileNIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
+                        tmpOutputFileNKEIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
                                     + (gGrib_DateYYYY.Trim() + ("_" 
                                     + (String.Format("{0:###0.######0}", gKeido_XYData[I]).Replace(".", "_").Trim() + ".CSV")))));
                     }
                     else
                     {
 
-                        tmpOutputFileNIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
+                        tmpOutputFileNKEIDO = (tmpOutputFolderDayKEIDO.Trim() + ("\\" 
                                     + (gGrib_DateYYYY.Trim() + ("_" 
                                     + (String.Format("{0:###0.######0}", gKeido_XYData[I]).Replace(".", "_").Trim() + ".CSV")))));
                     }
@@ -532,7 +532,7 @@ namespace Grib2Tools
                         {
                             strLineIDO.Append(("," + gGrib_Data[J, I].ToString().Trim()));
                         }
-                        using (System.IO.StreamWriter outfs = new System.IO.StreamWriter(tmpOutputFileNIDO, FileAppendFlagTIMEKEY, System.Text.Encoding.Default))
+                        using (System.IO.StreamWriter outfs = new System.IO.StreamWriter(tmpOutputFileNKEIDO, FileAppendFlagTIMEKEY, System.Text.Encoding.Default))
                         {
                             outfs.WriteLine(strLineIDO.ToString());
                             outfs.Close();}
@@ -569,7 +569,7 @@ namespace Grib2Tools
                             strLineKEIDO.Append(("," + gGrib_Data[J, I].ToString().Trim()));
                         }
 
-                        using (System.IO.StreamWriter outfs = new System.IO.StreamWriter(tmpOutputFileNIDO, FileAppendFlagTIMEKEY, System.Text.Encoding.Default))
+                        using (System.IO.StreamWriter outfs = new System.IO.StreamWriter(tmpOutputFileNKEIDO, FileAppendFlagTIMEKEY, System.Text.Encoding.Default))
                         {
                             outfs.WriteLine(strLineTegi.ToString());
                             outfs.WriteLine(strLineIDO.ToString());

@@ -1,6 +1,6 @@
 /*
  * Stand-in for the maker's GribUnPack.dll (not available here), called by
- * src/VC.NET/GRIB2MESHS/Class_Grib2Section7.cs through
+ * src/Grib2Tools/Grib2Section7.cs through
  *   [DllImport("GribUnPack.dll")] int decode_data (IntPtr lv, IntPtr din, int nin, int nout, int maxv, int nbit);
  *   [DllImport("GribUnPack.dll")] int decode2_data(IntPtr lv, IntPtr din, int nin, int nout, int maxv, int nbit);
  * Built with gcc as libGribUnPack.so beside the program (Mono finds it for "GribUnPack.dll").

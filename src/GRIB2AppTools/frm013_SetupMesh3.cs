@@ -1170,7 +1170,7 @@ namespace GRIB2AppTools
 					int i1 = 0;
 					int j1 = 0;
 
-					int i = 0;
+					int wRetVal = 0;
 					string wMeshcode1;
 					string wMeshcode2;
 					string wMeshcode3;
@@ -1180,18 +1180,18 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(4, 2);
 						wMeshcode3 = wWork.Substring(6, 2);
 
-						i = 0;
+						wRetVal = 0;
 						for (int j = 0; j <= clsCommon.gDEF_Mesh1Code.Length - 1; j++) {
 							if (wMeshcode1.Trim() == clsCommon.gDEF_Mesh1Code[j].Trim()) {
-								i = 1;
+								wRetVal = 1;
 								break;
 							}
 						}
 						//表示中の2次メッシュ番号のみ指定可
 						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
-							i = 0;
+							wRetVal = 0;
 						}
-						if (i == 0) {
+						if (wRetVal == 0) {
 							if (wWork.IndexOf("-") < 0) {
 								MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							}
@@ -1228,18 +1228,18 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(5, 2);
 						wMeshcode3 = wWork.Substring(7, 2);
 
-						i = 0;
+						wRetVal = 0;
 						for (int j = 0; j <= clsCommon.gDEF_Mesh1Code.Length - 1; j++) {
 							if (wMeshcode1.Trim() == clsCommon.gDEF_Mesh1Code[j].Trim()) {
-								i = 1;
+								wRetVal = 1;
 								break;
 							}
 						}
 						//表示中の2次メッシュ番号のみ指定可
 						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
-							i = 0;
+							wRetVal = 0;
 						}
-						if (i == 0) {
+						if (wRetVal == 0) {
 							if (wWork.IndexOf("-") < 0) {
 								MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							}

@@ -1580,20 +1580,20 @@ namespace GRIB2AppTools
 
 			//ＳＥＴ
 			try {
-				int iMeshcode = 0;
+				int wFound = 0;
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					wWk = ListBox1.Items[i].ToString().Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int j = 0; j <= clsCommon.gLoad_MeshData3.Length - 1; j++) {
 							string wWk2 = clsCommon.gLoad_MeshData3[j].Trim();
 							if (wWk.Trim() == wWk2.Trim()) {
-								iMeshcode = 1;
+								wFound = 1;
 								break;
 							}
 						}
 					}
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wMeshData[wWkCount] = wWk.Trim();
 						wWkCount++;
 					}
@@ -1648,20 +1648,20 @@ namespace GRIB2AppTools
 			}
 
 			try {
-				int iMeshcode = 0;
+				int wFound = 0;
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					wWk = ListBox1.Items[i].ToString().Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int j = 0; j <= clsCommon.gLoad_MeshData3.Length - 1; j++) {
 							string wWk2 = clsCommon.gLoad_MeshData3[j].Trim();
 							if (wWk.Trim() == wWk2.Trim()) {
-								iMeshcode = 1;
+								wFound = 1;
 								break;
 							}
 						}
 					}
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wWk.Trim();
 						wCount++;
 					}
@@ -1681,15 +1681,15 @@ namespace GRIB2AppTools
 					string wMeshcode1 = wWk.Substring(0, 4);
 
 					//1次メッシュとリストを照合
-					iMeshcode = 0;
+					wFound = 0;
 					for (int j = 0; j <= wCount - 1; j++) {
 						if (wMeshcode1.Trim() == wWkData[j]) {
-							iMeshcode = 1;
+							wFound = 1;
 							break;
 						}
 					}
 					//存在しなければ追加
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wMeshcode1.Trim();
 						wCount++;
 					}
@@ -1716,15 +1716,15 @@ namespace GRIB2AppTools
 
 					//２次メッシュとリストを照合
 					string wMeshcode = wMeshcode1.Trim() + "-" + wMeshcode2.Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					for (int j = 0; j <= wCount - 1; j++) {
 						if (wMeshcode.Trim() == wWkData[j].ToString()) {
-							iMeshcode = 1;
+							wFound = 1;
 							break;
 						}
 					}
 					//存在しなければ追加
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wMeshcode.Trim();
 						wCount++;
 					}

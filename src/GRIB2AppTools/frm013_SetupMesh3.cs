@@ -1300,18 +1300,18 @@ namespace GRIB2AppTools
 				//表示用配列（余計なデータは削除する）				
 				int wCount = 0;
 				string[] wWk = new string[8601600];
-				string w, w2;
+				string wMeshCode, wMeshCode2;
 
 				//選択未確定を削除
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					//確定メッシュリスト
-					w = ListBox1.Items[i].ToString().Trim();
+					wMeshCode = ListBox1.Items[i].ToString().Trim();
 
 					//保存リスト
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int i2 = 0; i2 <= clsCommon.gLoad_MeshData3.Length - 1; i2++) {
-							w2 = clsCommon.gLoad_MeshData3[i2].Trim();
-							if (w.Trim() == w2.Trim()) {
+							wMeshCode2 = clsCommon.gLoad_MeshData3[i2].Trim();
+							if (wMeshCode.Trim() == wMeshCode2.Trim()) {
 								//セットしておいたファイルは消す
 								clsCommon.gLoad_MeshData3[i2] = "";
 								break;
@@ -1322,14 +1322,14 @@ namespace GRIB2AppTools
 
 				//抽出メッシュ格納変数を表示用に変換
 				wCount = 0;
-				w = "";
+				wMeshCode = "";
 				if (clsCommon.gLoad_MeshData3 == null) {
 					clsCommon.gLoad_MeshData3 = new string[0];
 				}
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
-					w = clsCommon.gLoad_MeshData3[i].Trim();
-					if (w.Trim() != "") {
-						wWk[wCount] = w.Trim();
+					wMeshCode = clsCommon.gLoad_MeshData3[i].Trim();
+					if (wMeshCode.Trim() != "") {
+						wWk[wCount] = wMeshCode.Trim();
 						wCount++;
 					}
 				}

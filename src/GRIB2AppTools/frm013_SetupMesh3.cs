@@ -1822,7 +1822,7 @@ namespace GRIB2AppTools
 			string wWork = "";
 
 			//2次メッシュ項目削除
-			string w2ndMesh = "";
+			string wMeshcode1 = "";
 			int wCount = 0;
 			string[] wWk = new string[8601600];
 			try {
@@ -1832,8 +1832,8 @@ namespace GRIB2AppTools
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					wWork = clsCommon.gLoad_MeshData3[i].Trim();
 					if (wWork.Trim() != "") {
-						w2ndMesh = wWork.Substring(0, 4);
-						if (w2ndMesh.Trim() == clsCommon.gDEF_MESH_NAME1.Trim()) {
+						wMeshcode1 = wWork.Substring(0, 4);
+						if (wMeshcode1.Trim() == clsCommon.gDEF_MESH_NAME1.Trim()) {
 							clsCommon.gLoad_MeshData3[i] = "";
 						}
 					}

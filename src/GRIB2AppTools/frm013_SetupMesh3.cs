@@ -1361,32 +1361,32 @@ namespace GRIB2AppTools
 			}
 
 			//OpenFileDialog インスタンスを作成
-			OpenFileDialog OpenFileDialog = new OpenFileDialog();
-			OpenFileDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
+			OpenFileDialog wDialog = new OpenFileDialog();
+			wDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
 			//初期ディレクトリの指定
-			OpenFileDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
+			wDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
 			//[ファイルの種類] ボックスに表示される選択肢を指定する
-			OpenFileDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
+			wDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
 			//[ファイルの種類] ボックスの初期表示を指定する
 			//指定しない場合、一番始めに登録したものが初期表示になる
-			OpenFileDialog.FilterIndex = 1;
+			wDialog.FilterIndex = 1;
 			//タイトルを設定する
-			OpenFileDialog.Title = "3次メッシュ抽出(CSV)開くファイルを選択してください";
+			wDialog.Title = "3次メッシュ抽出(CSV)開くファイルを選択してください";
 			//ダイアログボックスを閉じる前に現在のディレクトリを復元する
-			OpenFileDialog.RestoreDirectory = true;
+			wDialog.RestoreDirectory = true;
 			//存在しないファイルの名前が指定されたとき、警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			OpenFileDialog.CheckFileExists = true;
+			wDialog.CheckFileExists = true;
 			//存在しないパスが指定されたとき警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			OpenFileDialog.CheckPathExists = true;
+			wDialog.CheckPathExists = true;
 
 
 			//[ファイル名]で選択した値を返す
 			//[OK]ボタンがクリックされたかどうかを判断する
-			if (OpenFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+			if (wDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				//変数に保存
-				pMesh_CSV_File3 = OpenFileDialog.FileName;
+				pMesh_CSV_File3 = wDialog.FileName;
 			}
 			else {
 				return;
@@ -1504,32 +1504,32 @@ namespace GRIB2AppTools
 			}
 
 			// SaveFileDialog インスタンスを作成
-			SaveFileDialog SaveFileDialog = new SaveFileDialog();
-			SaveFileDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
+			SaveFileDialog wDialog = new SaveFileDialog();
+			wDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
 			//初期ディレクトリの指定
-			SaveFileDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
+			wDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
 			//[ファイルの種類] ボックスに表示される選択肢を指定する
-			SaveFileDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
+			wDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
 			//[ファイルの種類] ボックスの初期表示を指定する
 			//指定しない場合、一番始めに登録したものが初期表示になる
-			SaveFileDialog.FilterIndex = 1;
+			wDialog.FilterIndex = 1;
 			//タイトルを設定する
-			SaveFileDialog.Title = "抽出3次メッシュ設定の保存先のファイルを選択してください";
+			wDialog.Title = "抽出3次メッシュ設定の保存先のファイルを選択してください";
 			//ダイアログボックスを閉じる前に現在のディレクトリを復元する
-			SaveFileDialog.RestoreDirectory = true;
+			wDialog.RestoreDirectory = true;
 			//既に存在するファイル名を指定したとき警告する
 			//デフォルトでTrueなので指定する必要はない
-			SaveFileDialog.OverwritePrompt = true;
+			wDialog.OverwritePrompt = true;
 			//存在しないパスが指定されたとき警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			SaveFileDialog.CheckPathExists = true;
+			wDialog.CheckPathExists = true;
 
 
 			// [ファイル名]で選択した値を返す
 			// [OK]ボタンがクリックされたかどうかを判断する
-			if (SaveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+			if (wDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				//変数に保存
-				pMesh_CSV_File3 = SaveFileDialog.FileName.Trim();
+				pMesh_CSV_File3 = wDialog.FileName.Trim();
 			}
 			else {
 				return;

@@ -960,7 +960,6 @@ namespace GRIB2AppTools
 			float wWork = wX_Width / pDEF_PICBOX_MASU;
 			float wWorkY = wY_Height / pDEF_PICBOX_MASU;
 			int i, j;
-			string wMeshCode = "";
 
 			try {
 
@@ -1718,7 +1717,7 @@ namespace GRIB2AppTools
 					string wMeshcode = wMeshcode1.Trim() + "-" + wMeshcode2.Trim();
 					wFound = 0;
 					for (int j = 0; j <= wCount - 1; j++) {
-						if (wMeshcode.Trim() == wWkData[j].ToString()) {
+						if (wMeshcode.Trim() == wWkData[j]) {
 							wFound = 1;
 							break;
 						}

@@ -960,7 +960,6 @@ namespace GRIB2AppTools
 			float wWork = wX_Width / pDEF_PICBOX_MASU;
 			float wWorkY = wY_Height / pDEF_PICBOX_MASU;
 			int i, j;
-			string wMeshCode = "";
 
 			try {
 
@@ -1170,7 +1169,7 @@ namespace GRIB2AppTools
 					int i1 = 0;
 					int j1 = 0;
 
-					int i = 0;
+					int wRetVal = 0;
 					string wMeshcode1;
 					string wMeshcode2;
 					string wMeshcode3;
@@ -1180,18 +1179,18 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(4, 2);
 						wMeshcode3 = wWork.Substring(6, 2);
 
-						i = 0;
+						wRetVal = 0;
 						for (int j = 0; j <= clsCommon.gDEF_Mesh1Code.Length - 1; j++) {
 							if (wMeshcode1.Trim() == clsCommon.gDEF_Mesh1Code[j].Trim()) {
-								i = 1;
+								wRetVal = 1;
 								break;
 							}
 						}
 						//表示中の2次メッシュ番号のみ指定可
 						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
-							i = 0;
+							wRetVal = 0;
 						}
-						if (i == 0) {
+						if (wRetVal == 0) {
 							if (wWork.IndexOf("-") < 0) {
 								MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							}
@@ -1228,18 +1227,18 @@ namespace GRIB2AppTools
 						wMeshcode2 = wWork.Substring(5, 2);
 						wMeshcode3 = wWork.Substring(7, 2);
 
-						i = 0;
+						wRetVal = 0;
 						for (int j = 0; j <= clsCommon.gDEF_Mesh1Code.Length - 1; j++) {
 							if (wMeshcode1.Trim() == clsCommon.gDEF_Mesh1Code[j].Trim()) {
-								i = 1;
+								wRetVal = 1;
 								break;
 							}
 						}
 						//表示中の2次メッシュ番号のみ指定可
 						if (wMeshcode1.Trim() + "-" + wMeshcode2.Trim() != pMesh_Now_Code.Trim()) {
-							i = 0;
+							wRetVal = 0;
 						}
-						if (i == 0) {
+						if (wRetVal == 0) {
 							if (wWork.IndexOf("-") < 0) {
 								MessageBox.Show("正しく3次メッシュ番号(########)を入力してください。", "メッシュ番号入力設定", MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							}
@@ -1300,18 +1299,18 @@ namespace GRIB2AppTools
 				//表示用配列（余計なデータは削除する）				
 				int wCount = 0;
 				string[] wWk = new string[8601600];
-				string w, w2;
+				string wMeshCode, wMeshCode2;
 
 				//選択未確定を削除
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					//確定メッシュリスト
-					w = ListBox1.Items[i].ToString().Trim();
+					wMeshCode = ListBox1.Items[i].ToString().Trim();
 
 					//保存リスト
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int i2 = 0; i2 <= clsCommon.gLoad_MeshData3.Length - 1; i2++) {
-							w2 = clsCommon.gLoad_MeshData3[i2].Trim();
-							if (w.Trim() == w2.Trim()) {
+							wMeshCode2 = clsCommon.gLoad_MeshData3[i2].Trim();
+							if (wMeshCode.Trim() == wMeshCode2.Trim()) {
 								//セットしておいたファイルは消す
 								clsCommon.gLoad_MeshData3[i2] = "";
 								break;
@@ -1322,14 +1321,14 @@ namespace GRIB2AppTools
 
 				//抽出メッシュ格納変数を表示用に変換
 				wCount = 0;
-				w = "";
+				wMeshCode = "";
 				if (clsCommon.gLoad_MeshData3 == null) {
 					clsCommon.gLoad_MeshData3 = new string[0];
 				}
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
-					w = clsCommon.gLoad_MeshData3[i].Trim();
-					if (w.Trim() != "") {
-						wWk[wCount] = w.Trim();
+					wMeshCode = clsCommon.gLoad_MeshData3[i].Trim();
+					if (wMeshCode.Trim() != "") {
+						wWk[wCount] = wMeshCode.Trim();
 						wCount++;
 					}
 				}
@@ -1361,32 +1360,32 @@ namespace GRIB2AppTools
 			}
 
 			//OpenFileDialog インスタンスを作成
-			OpenFileDialog OpenFileDialog = new OpenFileDialog();
-			OpenFileDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
+			OpenFileDialog wDialog = new OpenFileDialog();
+			wDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
 			//初期ディレクトリの指定
-			OpenFileDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
+			wDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
 			//[ファイルの種類] ボックスに表示される選択肢を指定する
-			OpenFileDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
+			wDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
 			//[ファイルの種類] ボックスの初期表示を指定する
 			//指定しない場合、一番始めに登録したものが初期表示になる
-			OpenFileDialog.FilterIndex = 1;
+			wDialog.FilterIndex = 1;
 			//タイトルを設定する
-			OpenFileDialog.Title = "3次メッシュ抽出(CSV)開くファイルを選択してください";
+			wDialog.Title = "3次メッシュ抽出(CSV)開くファイルを選択してください";
 			//ダイアログボックスを閉じる前に現在のディレクトリを復元する
-			OpenFileDialog.RestoreDirectory = true;
+			wDialog.RestoreDirectory = true;
 			//存在しないファイルの名前が指定されたとき、警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			OpenFileDialog.CheckFileExists = true;
+			wDialog.CheckFileExists = true;
 			//存在しないパスが指定されたとき警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			OpenFileDialog.CheckPathExists = true;
+			wDialog.CheckPathExists = true;
 
 
 			//[ファイル名]で選択した値を返す
 			//[OK]ボタンがクリックされたかどうかを判断する
-			if (OpenFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+			if (wDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				//変数に保存
-				pMesh_CSV_File3 = OpenFileDialog.FileName;
+				pMesh_CSV_File3 = wDialog.FileName;
 			}
 			else {
 				return;
@@ -1504,32 +1503,32 @@ namespace GRIB2AppTools
 			}
 
 			// SaveFileDialog インスタンスを作成
-			SaveFileDialog SaveFileDialog = new SaveFileDialog();
-			SaveFileDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
+			SaveFileDialog wDialog = new SaveFileDialog();
+			wDialog.FileName = clsCommon.Get_File_Name(pMesh_CSV_File3);
 			//初期ディレクトリの指定
-			SaveFileDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
+			wDialog.InitialDirectory = clsCommon.Get_Directory_Name(pMesh_CSV_File3);
 			//[ファイルの種類] ボックスに表示される選択肢を指定する
-			SaveFileDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
+			wDialog.Filter = "CSVファイル(*.CSV;*.csv)|*.CSV;*.csv|すべてのファイル(*.*)|*.*";
 			//[ファイルの種類] ボックスの初期表示を指定する
 			//指定しない場合、一番始めに登録したものが初期表示になる
-			SaveFileDialog.FilterIndex = 1;
+			wDialog.FilterIndex = 1;
 			//タイトルを設定する
-			SaveFileDialog.Title = "抽出3次メッシュ設定の保存先のファイルを選択してください";
+			wDialog.Title = "抽出3次メッシュ設定の保存先のファイルを選択してください";
 			//ダイアログボックスを閉じる前に現在のディレクトリを復元する
-			SaveFileDialog.RestoreDirectory = true;
+			wDialog.RestoreDirectory = true;
 			//既に存在するファイル名を指定したとき警告する
 			//デフォルトでTrueなので指定する必要はない
-			SaveFileDialog.OverwritePrompt = true;
+			wDialog.OverwritePrompt = true;
 			//存在しないパスが指定されたとき警告を表示する
 			//デフォルトでTrueなので指定する必要はない
-			SaveFileDialog.CheckPathExists = true;
+			wDialog.CheckPathExists = true;
 
 
 			// [ファイル名]で選択した値を返す
 			// [OK]ボタンがクリックされたかどうかを判断する
-			if (SaveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
+			if (wDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				//変数に保存
-				pMesh_CSV_File3 = SaveFileDialog.FileName.Trim();
+				pMesh_CSV_File3 = wDialog.FileName.Trim();
 			}
 			else {
 				return;
@@ -1580,20 +1579,20 @@ namespace GRIB2AppTools
 
 			//ＳＥＴ
 			try {
-				int iMeshcode = 0;
+				int wFound = 0;
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					wWk = ListBox1.Items[i].ToString().Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int j = 0; j <= clsCommon.gLoad_MeshData3.Length - 1; j++) {
 							string wWk2 = clsCommon.gLoad_MeshData3[j].Trim();
 							if (wWk.Trim() == wWk2.Trim()) {
-								iMeshcode = 1;
+								wFound = 1;
 								break;
 							}
 						}
 					}
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wMeshData[wWkCount] = wWk.Trim();
 						wWkCount++;
 					}
@@ -1648,20 +1647,20 @@ namespace GRIB2AppTools
 			}
 
 			try {
-				int iMeshcode = 0;
+				int wFound = 0;
 				for (int i = 0; i <= ListBox1.Items.Count - 1; i++) {
 					wWk = ListBox1.Items[i].ToString().Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					if (clsCommon.gLoad_MeshData3 != null) {
 						for (int j = 0; j <= clsCommon.gLoad_MeshData3.Length - 1; j++) {
 							string wWk2 = clsCommon.gLoad_MeshData3[j].Trim();
 							if (wWk.Trim() == wWk2.Trim()) {
-								iMeshcode = 1;
+								wFound = 1;
 								break;
 							}
 						}
 					}
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wWk.Trim();
 						wCount++;
 					}
@@ -1681,15 +1680,15 @@ namespace GRIB2AppTools
 					string wMeshcode1 = wWk.Substring(0, 4);
 
 					//1次メッシュとリストを照合
-					iMeshcode = 0;
+					wFound = 0;
 					for (int j = 0; j <= wCount - 1; j++) {
 						if (wMeshcode1.Trim() == wWkData[j]) {
-							iMeshcode = 1;
+							wFound = 1;
 							break;
 						}
 					}
 					//存在しなければ追加
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wMeshcode1.Trim();
 						wCount++;
 					}
@@ -1716,15 +1715,15 @@ namespace GRIB2AppTools
 
 					//２次メッシュとリストを照合
 					string wMeshcode = wMeshcode1.Trim() + "-" + wMeshcode2.Trim();
-					iMeshcode = 0;
+					wFound = 0;
 					for (int j = 0; j <= wCount - 1; j++) {
-						if (wMeshcode.Trim() == wWkData[j].ToString()) {
-							iMeshcode = 1;
+						if (wMeshcode.Trim() == wWkData[j]) {
+							wFound = 1;
 							break;
 						}
 					}
 					//存在しなければ追加
-					if (iMeshcode == 0) {
+					if (wFound == 0) {
 						wWkData[wCount] = wMeshcode.Trim();
 						wCount++;
 					}
@@ -1822,7 +1821,7 @@ namespace GRIB2AppTools
 			string wWork = "";
 
 			//2次メッシュ項目削除
-			string w2ndMesh = "";
+			string wMeshcode1 = "";
 			int wCount = 0;
 			string[] wWk = new string[8601600];
 			try {
@@ -1832,8 +1831,8 @@ namespace GRIB2AppTools
 				for (int i = 0; i <= clsCommon.gLoad_MeshData3.Length - 1; i++) {
 					wWork = clsCommon.gLoad_MeshData3[i].Trim();
 					if (wWork.Trim() != "") {
-						w2ndMesh = wWork.Substring(0, 4);
-						if (w2ndMesh.Trim() == clsCommon.gDEF_MESH_NAME1.Trim()) {
+						wMeshcode1 = wWork.Substring(0, 4);
+						if (wMeshcode1.Trim() == clsCommon.gDEF_MESH_NAME1.Trim()) {
 							clsCommon.gLoad_MeshData3[i] = "";
 						}
 					}

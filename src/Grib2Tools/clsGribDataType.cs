@@ -6,10 +6,10 @@ namespace Grib2Tools
     public class clsGribDataType
     {
         public enum GRIB_DataType { D_Rain1h = 1, D_Rain20m_narrowrange = 2, D_Rain10m_narrowrange = 3, D_Rain10m_Add_narrowrange = 4, D_Rain20m_Add_narrowrange = 5, D_Rain5m_Add_narrowrange = 6, D_Level_Value = 7, D_Level_Value2 = 8, D_Level_Value3 = 9, D_Level_Value24_narrowrange = 10, D_Level_Value24 = 11 }
-        public static int GRIB_PROGTYPE_NUMBER = (int) 9;
-        public static int GRIB_PROGTYPE_ERROR = (int) 0;
-        public static int GRIB_DATATYPE_NUMBER = (int) 1;
-        public static int GRIB_DATATYPE_ERROR = (int) 0;
+        public static int GRIB_PROGTYPE_NUMBER = 9;
+        public static int GRIB_PROGTYPE_ERROR = 0;
+        public static int GRIB_DATATYPE_NUMBER = 1;
+        public static int GRIB_DATATYPE_ERROR = 0;
         public static string APP_NAME = "AMEDAS DATA(GRIB2)抽出変換ソフトウェア Professional (USB)";
         public static string PROGRAM_NAME = "AMEDASGRIB";
         public static string RSIRIAL_GROUP = "F112";
@@ -141,7 +141,7 @@ namespace Grib2Tools
         {
             bool retSelect_Application_Type = true;
             GRIB_PROGTYPE_NUMBER = aAppType;
-            GRIB_PROGTYPE_ERROR = (int) 0;
+            GRIB_PROGTYPE_ERROR = 0;
             APP_NAME = "";
             APP_VER = "";
             APP_ETCTITLE = "";
@@ -250,7 +250,7 @@ namespace Grib2Tools
                 DEF_FILE_TYPE = DEF_FILE_TYPE_10;
                 break;
 			default:
-                GRIB_PROGTYPE_ERROR = (int) - 9000;
+                GRIB_PROGTYPE_ERROR = -9000;
                 retSelect_Application_Type = false;
                 break;
             }
@@ -260,7 +260,7 @@ namespace Grib2Tools
         public static bool Select_Grib_DataType(string aFilename)
         {
             bool retSelect_Grib_DataType = false;
-            GRIB_DATATYPE_ERROR = (int) 0;
+            GRIB_DATATYPE_ERROR = 0;
             FILE_TYPE_NAME = "";
             SECTION0_DATA = null;
             SECTION1_DATA = null;
@@ -280,12 +280,12 @@ namespace Grib2Tools
             SECTION6_CASE = "";
             SECTION7_CASE = "";
             SECTION8_CASE = "";
-            GRIB_DATATYPE_NUMBER = (int) 0;
+            GRIB_DATATYPE_NUMBER = 0;
             switch( GRIB_PROGTYPE_NUMBER )
             {
 			case 1:
                 //アメダス
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //解析雨量値(毎時_降水短時間予報_00分)
                 if( aFilename.IndexOf( "_SRF_GPV_Ggis1km_Prr60lv_ANAL_grib2" )>0 )
                 {
@@ -299,13 +299,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 1;
                 }
                 break;
 			case 2:
                 //降水量予測値
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //解析雨量値(毎時_降水短時間予報_00分)
                 if( aFilename.IndexOf( "_SRF_GPV_Ggis1km_Prr60lv_ANAL_grib2" )>0 )
                 {
@@ -339,13 +339,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 2;
                 }
                 break;
 			case 3:
                 //土壌雨量指数 系列(保留中)
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //土壌雨量指数(Psw)（速報版）
                 if( aFilename.IndexOf( "_Psw_ANAL_" )>0 )
                 {
@@ -389,13 +389,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 3;
                 }
                 break;
 			case 4:
                 //土砂災害警戒判定メッシュ
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //土壌雨量指数(実況・指数)
                 if( aFilename.IndexOf( "_MET_INF_Jdosha_Ggis" )>0 )
                 {
@@ -414,13 +414,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 5;
                 }
                 break;
 			case 5:
                 //全国合成レーダー
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //全国合成レーダ 系列
                 if( aFilename.IndexOf( "_RDR_JMAGPV_Gll" )>0 )
                 {
@@ -449,13 +449,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 6;
                 }
                 break;
 			case 6:
                 //GSM(日本域)客観解析データ
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //GSM(日本域)客観解析データ
                 if( aFilename.IndexOf( "GANAL_JP_" )>=0 && aFilename.IndexOf( ".grb2" )>0 )
                 {
@@ -589,13 +589,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 7;
                 }
                 break;
 			case 7:
                 //MSM メソ値予報モデル 系列(本作業には影響しない)
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //MSM メソ値予報モデル 系列
                 if( aFilename.IndexOf( "_MSM_GPV_Rjp_Lsurf_FH" )>0 )
                 {
@@ -639,13 +639,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 8;
                 }
                 break;
 			case 8:
                 //CWM(日本域)沿岸波浪数値予報モデル 系列
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //CWM(日本域)沿岸波浪数値予報モデル 系列
                 if( aFilename.IndexOf( "_CWM_GPV_Rjp_" )>0 )
                 {
@@ -659,13 +659,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 9;
                 }
                 break;
 			case 9:
                 //1km メッシュ解析雨量・降水短時間予報GPV 系列
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //1km メッシュ解析雨量・降水短時間予報GPV
                 if( aFilename.IndexOf( "_SRF_GPV_Ggis1km_Prr60lv_ANAL_grib2" )>0 )
                 {
@@ -699,13 +699,13 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 2;
                 }
                 break;
 			case 10:
                 //局地数値予報モデルGPV 系列
-                GRIB_DATATYPE_NUMBER = (int) 0;
+                GRIB_DATATYPE_NUMBER = 0;
                 //局地数値予報モデルGPV
                 if( aFilename.IndexOf( "LFM_GPV_Rjp_Lsurf_FH0000_grib2" )>=0 )
                 {
@@ -854,12 +854,12 @@ namespace Grib2Tools
                 //SYSTEM_ERROR
                 if( GRIB_DATATYPE_NUMBER==0 )
                 {
-                    GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                    GRIB_DATATYPE_ERROR = -9000; //※エラー
                     GRIB_DATATYPE_NUMBER = 10;
                 }
                 break;
 			default:
-                GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                GRIB_DATATYPE_ERROR = -9000; //※エラー
                 GRIB_DATATYPE_NUMBER = 0;
                 retSelect_Grib_DataType = false;
                 break;
@@ -1160,7 +1160,7 @@ namespace Grib2Tools
                 retSelect_Grib_DataType = true;
                 break;
 			default:
-                GRIB_DATATYPE_ERROR = (int) - 9000; //※エラー
+                GRIB_DATATYPE_ERROR = -9000; //※エラー
                 GRIB_DATATYPE_NUMBER = 0;
                 retSelect_Grib_DataType = false;
                 break;

@@ -234,13 +234,13 @@ namespace Grib2Tools
                                                      /// 106：(地下１層)指定した高さ上限  (m)
                                                      ///   1：地表または水面              (Pa)
             DATA_24 = GribNumbers.int1(raf);         // 24　第一固定面の尺度因子
-            DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
+            DATA_25_28 = GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
             FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
 
             DATA_29 = GribNumbers.int1(raf);         // 29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf);         // 30　第二固定面の尺度因子
-            DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
+            DATA_31_34 = GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
 
             int tmpValue31_34 = DATA_31_34;
             SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
@@ -457,12 +457,12 @@ namespace Grib2Tools
 
             DATA_23 = GribNumbers.int1(raf); //      23　第一固定面の種類
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
-            DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
+            DATA_25_28 = GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
             FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
-            DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
+            DATA_31_34 = GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
             SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
             DATA_35_36 = GribNumbers.int2(raf); // 35-36　年		（世界時を使用）
@@ -702,12 +702,12 @@ namespace Grib2Tools
 
             DATA_23 = GribNumbers.int1(raf); //      23　第一固定面の種類
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
-            DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
+            DATA_25_28 = GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
             FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
-            DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
+            DATA_31_34 = GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
             SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
 
@@ -835,12 +835,12 @@ namespace Grib2Tools
 
             DATA_23 = GribNumbers.int1(raf); //      23　第一固定面の種類
             DATA_24 = GribNumbers.int1(raf); //      24　第一固定面の尺度因子
-            DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
+            DATA_25_28 = GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
             FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf); //      29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf); //      30　第二固定面の尺度因子
-            DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
+            DATA_31_34 = GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
             SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
             DATA_35_36 = GribNumbers.int2(raf); // 35-36　年		（世界時を使用）
@@ -1030,12 +1030,12 @@ namespace Grib2Tools
 
             DATA_23 = GribNumbers.int1(raf);         // 23　第一固定面の種類
             DATA_24 = GribNumbers.int1(raf);         // 24　第一固定面の尺度因子
-            DATA_25_28 = (int)GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
+            DATA_25_28 = GribNumbers.int4(raf); // 25-28　第一固定面の尺度付き
             int tmpValue25_28 = DATA_25_28;
             FirstFixedSurfaceValue = (DATA_24 == 0 || tmpValue25_28 == 0) ? (float)tmpValue25_28 : (float)(tmpValue25_28 * Math.Pow(10, -DATA_24));
             DATA_29 = GribNumbers.int1(raf);         // 29　第二固定面の種類
             DATA_30 = GribNumbers.int1(raf);         // 30　第二固定面の尺度因子
-            DATA_31_34 = (int)GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
+            DATA_31_34 = GribNumbers.int4(raf); // 31-34　第二固定面の範囲尺度付きの値
             int tmpValue31_34 = DATA_31_34;
             SecondFixedSurfaceValue = (DATA_30 == 0 || tmpValue31_34 == 0) ? (float)tmpValue31_34 : (float)(tmpValue31_34 * Math.Pow(10, -DATA_30));
 

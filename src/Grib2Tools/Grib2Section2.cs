@@ -80,7 +80,7 @@ namespace Grib2Tools
 
             DATA_1_4 = GribNumbers.int4(raf);
             DATA_5 = GribNumbers.int1(raf);
-            if (DATA_5 != 2) {
+            if (DATA_5 != DEF_SESSION) {
                 //ポインターを5バイト戻す//
                 SupportClass.Skip(raf, -5);
                 Return = true;

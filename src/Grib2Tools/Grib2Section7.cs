@@ -105,8 +105,7 @@ namespace Grib2Tools
 				} 
 				catch (Exception ex)
 				{
-					string aErr = ex.Message;
-					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + aErr);
+					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + ex.Message);
 					clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
 				
 					flg = false;
@@ -186,8 +185,7 @@ namespace Grib2Tools
 				} 
 				catch (Exception ex)
 				{
-					string aErr = ex.Message;
-					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + aErr);
+					clsGrib2Control.GRIB2LOG_DATA.Append("[ SECTION 7 ] DECODE ERROR :" + ex.Message);
 					clsGrib2Control.GRIB2LOG_DATA.Append(Environment.NewLine);
 				
 					flg = false;

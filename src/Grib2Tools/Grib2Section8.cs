@@ -45,10 +45,10 @@ namespace Grib2Tools
 
 			while(raf.Position<raf.Length )
 			{    
-				sbyte atmp = (sbyte)raf.ReadByte();
+				sbyte aByte = (sbyte)raf.ReadByte();
 				length ++;
 
-				if ( atmp==0x37)					// if futte_byte=0x37
+				if ( aByte==0x37)					// if futte_byte=0x37
 				{
 					end_num ++;
 				}

@@ -92,17 +92,17 @@ namespace Grib2Tools
 
                 int i = 0;
 
-                bool flag = true;   // 第０節・第１節から
-                bool flag2 = true;  // 第２節・第３節から
+                bool readSection0_1 = true;   // 第０節・第１節から
+                bool readSection2_3 = true;  // 第２節・第３節から
 
                 SECTION4_COUNTS = 0;
 
                 while (raf.Position < raf.Length)
                 {
-                    if (flag && !(Grib2Section0.Read_Section0(raf) && Grib2Section1.Read_Section1(raf))) return false;
-                    flag = false;
+                    if (readSection0_1 && !(Grib2Section0.Read_Section0(raf) && Grib2Section1.Read_Section1(raf))) return false;
+                    readSection0_1 = false;
 
-                    if (flag2 && !(Grib2Section2.Read_Section2(raf) && Grib2Section3.Read_Section3(raf))) return false;
+                    if (readSection2_3 && !(Grib2Section2.Read_Section2(raf) && Grib2Section3.Read_Section3(raf))) return false;
 
                     if (!Grib2Section4.Read_Section4(raf)) return false;
                     SECTION4_COUNTS++;
@@ -129,29 +129,29 @@ namespace Grib2Tools
                         GRIB2LOG_DATA.Append(Environment.NewLine);
                         GRIB2LOG_DATA.AppendFormat("   1 --   4: {0}", 7777);
                         GRIB2LOG_DATA.Append(Environment.NewLine);
-                        flag = true;
-                        flag2 = true;
+                        readSection0_1 = true;
+                        readSection2_3 = true;
                     }
                     else
                     {
                         // the section number octet that follows decides
                         // which sections are read on the next loop.
-                        int s0 = GribNumbers.int1(raf);
+                        int sectionNumber = GribNumbers.int1(raf);
                         raf.Seek((raf.Position - 5), SeekOrigin.Begin);
 
-                        if (s0 == 3)
+                        if (sectionNumber == 3)
                         {
-                            flag2 = true;
+                            readSection2_3 = true;
                         }
-                        else if (s0 == 4)
+                        else if (sectionNumber == 4)
                         {
-                            flag2 = false;
+                            readSection2_3 = false;
                         }
                         else if (Grib2Section8.Read_Section8(raf))
                         {
                             //read sect 0,1, and 2 on next loop
-                            flag = true;
-                            flag2 = true;
+                            readSection0_1 = true;
+                            readSection2_3 = true;
                         }
                         else
                         {

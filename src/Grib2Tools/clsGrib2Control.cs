@@ -114,7 +114,7 @@ namespace Grib2Tools
 
                     if (raf.Position > raf.Length)
                     {
-                        GRIB2LOG_DATA.AppendFormat("------------ ending 7777 missing ----------", new object[0]);
+                        GRIB2LOG_DATA.AppendFormat("------------ ending 7777 missing ----------");
                         GRIB2LOG_DATA.Append(Environment.NewLine);
                         break;
                     }
@@ -155,7 +155,7 @@ namespace Grib2Tools
                         }
                         else
                         {
-                            GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------", new object[0]);
+                            GRIB2LOG_DATA.AppendFormat("------------ Read_Section8 error ----------");
                             GRIB2LOG_DATA.Append(Environment.NewLine);
                             return false;
                         }

@@ -613,7 +613,7 @@ namespace Grib2Tools
 			String lFile;
 			Encoding lEncoding;
 			String[] lOutDatas;
-			Int32 lInt;
+			Int32 lIndex;
 			String lMsg;
 
 			try
@@ -628,12 +628,12 @@ namespace Grib2Tools
 					System.Array.Resize(ref SELECT_OUT, aMaxCnt);
 					System.Array.Clear(SELECT_OUT, 0, SELECT_OUT.Length);
 
-					lInt = 0;
+					lIndex = 0;
 					foreach (String lIndata in lOutDatas)
 					{
-						if (!Int32.TryParse(lIndata, out SELECT_OUT[lInt])) SELECT_OUT[lInt] = 0;
-						lInt++;
-						if (lInt >= aMaxCnt)
+						if (!Int32.TryParse(lIndata, out SELECT_OUT[lIndex])) SELECT_OUT[lIndex] = 0;
+						lIndex++;
+						if (lIndex >= aMaxCnt)
 						{
 							break;
 						}
@@ -644,11 +644,11 @@ namespace Grib2Tools
 					System.Array.Resize(ref SELECT_OUT, aMaxCnt);
 					System.Array.Clear(SELECT_OUT, 0, SELECT_OUT.Length);
 
-					lInt = 0;
+					lIndex = 0;
 					foreach (Int32 lIndata in SELECT_OUT)
 					{
-						SELECT_OUT[lInt] = 1;
-						lInt++;
+						SELECT_OUT[lIndex] = 1;
+						lIndex++;
 					}
 				}
 			}

@@ -154,7 +154,7 @@ namespace GRIB2AppTools
 		{
 			uint ret = 0;
 			int ERR_STAT = 0;
-            String strWorkFile = clsCommon.DEF_FILE_INI_FILE;;
+            String strWorkFile = clsCommon.DEF_FILE_INI_FILE;
 
 			try
 			{

@@ -1,5 +1,5 @@
 /*
- * STAND-IN for Windows kernel32.dll, built as libkernel32.so beside the program (Mono/Linux).
+ * Windows kernel32.dll, built as libkernel32.so beside the program (Mono/Linux).
  * Only GetPrivateProfileString and WritePrivateProfileString, as called by
  * src/VC.NET/GRIB2MESHS/clsCreateIniFile.cs:38-42 (DllImport "kernel32.dll", no CharSet:
  * ANSI = UTF-8 char* on Mono; out-buffer a StringBuilder of nSize chars).

@@ -1,7 +1,7 @@
 /*
- * Windows kernel32.dll, built as libkernel32.so beside the program (Mono/Linux).
+ * STAND-IN for Windows kernel32.dll, built as libkernel32.so beside the program (Mono/Linux).
  * Only GetPrivateProfileString and WritePrivateProfileString, as called by
- * src/VC.NET/GRIB2MESHS/clsCreateIniFile.cs:38-42 (DllImport "kernel32.dll", no CharSet:
+ * src/GRIB2AppTools/clsCreateIniFile.cs:38-42 (DllImport "kernel32.dll", no CharSet:
  * ANSI = UTF-8 char* on Mono; out-buffer a StringBuilder of nSize chars).
  * Windows semantics for the calls made: section/key names case-insensitive (ASCII),
  * read gives the default (trailing blanks stripped) when the file/section/key is missing,

@@ -92,17 +92,17 @@ namespace Grib2Tools
 
                 int i = 0;
 
-                bool readSection0_1 = true;   // 第０節・第１節から
-                bool readSection2_3 = true;  // 第２節・第３節から
+                bool section0readed = true;   // 第０節・第１節から
+                bool section2readed = true;  // 第２節・第３節から
 
                 SECTION4_COUNTS = 0;
 
                 while (raf.Position < raf.Length)
                 {
-                    if (readSection0_1 && !(Grib2Section0.Read_Section0(raf) && Grib2Section1.Read_Section1(raf))) return false;
-                    readSection0_1 = false;
+                    if (section0readed && !(Grib2Section0.Read_Section0(raf) && Grib2Section1.Read_Section1(raf))) return false;
+                    section0readed = false;
 
-                    if (readSection2_3 && !(Grib2Section2.Read_Section2(raf) && Grib2Section3.Read_Section3(raf))) return false;
+                    if (section2readed && !(Grib2Section2.Read_Section2(raf) && Grib2Section3.Read_Section3(raf))) return false;
 
                     if (!Grib2Section4.Read_Section4(raf)) return false;
                     SECTION4_COUNTS++;
@@ -129,29 +129,29 @@ namespace Grib2Tools
                         GRIB2LOG_DATA.Append(Environment.NewLine);
                         GRIB2LOG_DATA.AppendFormat("   1 --   4: {0}", 7777);
                         GRIB2LOG_DATA.Append(Environment.NewLine);
-                        readSection0_1 = true;
-                        readSection2_3 = true;
+                        section0readed = true;
+                        section2readed = true;
                     }
                     else
                     {
                         // the section number octet that follows decides
                         // which sections are read on the next loop.
-                        int sectionNumber = GribNumbers.int1(raf);
+                        int section_num = GribNumbers.int1(raf);
                         raf.Seek((raf.Position - 5), SeekOrigin.Begin);
 
-                        if (sectionNumber == 3)
+                        if (section_num == 3)
                         {
-                            readSection2_3 = true;
+                            section2readed = true;
                         }
-                        else if (sectionNumber == 4)
+                        else if (section_num == 4)
                         {
-                            readSection2_3 = false;
+                            section2readed = false;
                         }
                         else if (Grib2Section8.Read_Section8(raf))
                         {
                             //read sect 0,1, and 2 on next loop
-                            readSection0_1 = true;
-                            readSection2_3 = true;
+                            section0readed = true;
+                            section2readed = true;
                         }
                         else
                         {

@@ -70,7 +70,7 @@ namespace GRIB2AppTools
             this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
 
             //起動バッチの実行
-            string WRK_BASDIR;
+            string MSG;
             frm000_Startup frm0000_Startup = null;
             try
             {
@@ -80,9 +80,9 @@ namespace GRIB2AppTools
             }
             catch (Exception ex)
             {
-                WRK_BASDIR = ex.Message;
+                MSG = ex.Message;
                 if (frm0000_Startup != null) frm0000_Startup.Dispose();
-                MessageBox.Show(WRK_BASDIR, "起動確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                MessageBox.Show(MSG, "起動確認", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             //ライセンスキー情報取得

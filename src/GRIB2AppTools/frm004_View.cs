@@ -136,10 +136,10 @@ namespace GRIB2AppTools {
                     double sLeft = 2;
                     double sTop = 17;
                     //'変換データの上下左右位置
-                    double eLeft = 48;
-                    double eTop = 20;
-                    double lonRight = 118;
-                    double lonLeft = 150;
+                    double latNorth = 48;
+                    double latSouth = 20;
+                    double lonWest = 118;
+                    double lonEast = 150;
                     double Lng_Rate;
                     double Lat_Rate;
                     int[] numLatGridCount;
@@ -207,14 +207,14 @@ namespace GRIB2AppTools {
                     //'変換データの上下左右位置
                     sLeft = 2;
                     sTop = 17;
-                    eLeft = 48;
-                    eTop = 20;
+                    latNorth = 48;
+                    latSouth = 20;
 
                     //'経度緯度格子設定
-                    lonRight = 118;
-                    lonLeft = 150;
-                    Lng_Rate = (PictureBox1.Image.Width - 2) / (lonLeft - lonRight);
-                    Lat_Rate = (PictureBox1.Image.Height - 2) / (eTop - eLeft);
+                    lonWest = 118;
+                    lonEast = 150;
+                    Lng_Rate = (PictureBox1.Image.Width - 2) / (lonEast - lonWest);
+                    Lat_Rate = (PictureBox1.Image.Height - 2) / (latSouth - latNorth);
 
                     numLatGridCount = new int[clsGRIBCore.gIdo_Cnt];
                     numLngGridCount = new int[clsGRIBCore.gKeido_Cnt];
@@ -429,8 +429,8 @@ namespace GRIB2AppTools {
                             iP = numLngGridCount[j];
                             sg_X = clsGRIBCore.gKeido_XYData[j];
                             sg_Y = clsGRIBCore.gIdo_XYData[i];
-                            Left_X = (sg_X - lonRight) * Lng_Rate + sLeft;
-                            Left_Y = (sg_Y - eLeft) * Lat_Rate + sTop;
+                            Left_X = (sg_X - lonWest) * Lng_Rate + sLeft;
+                            Left_Y = (sg_Y - latNorth) * Lat_Rate + sTop;
                             rect = new RectangleF((float)(Left_X - (BoxSize_Width * 0.5)), (float)(Left_Y - (BoxSize_Height * 0.5)), (float)BoxSize_Width, (float)BoxSize_Height);
                             SData = clsGRIBCore.gGrib_Data[i, j];
 
@@ -464,10 +464,10 @@ namespace GRIB2AppTools {
                         Right_X = clsGRIBCore.gKeido_XYData[(clsGRIBCore.gKeido_Cnt - 1)];
                         Right_Y = clsGRIBCore.gIdo_XYData[(clsGRIBCore.gIdo_Cnt - 1)];
 
-                        Left_X = (Left_X - lonRight) * Lng_Rate + sLeft;
-                        Left_Y = (Left_Y - eLeft) * Lat_Rate + sTop;
-                        Right_X = (Right_X - lonRight) * Lng_Rate + sLeft;
-                        Right_Y = (Right_Y - eLeft) * Lat_Rate + sTop;
+                        Left_X = (Left_X - lonWest) * Lng_Rate + sLeft;
+                        Left_Y = (Left_Y - latNorth) * Lat_Rate + sTop;
+                        Right_X = (Right_X - lonWest) * Lng_Rate + sLeft;
+                        Right_Y = (Right_Y - latNorth) * Lat_Rate + sTop;
 
                         myPen = new Pen(Color.Black, 0.1F);
                         imggrp.DrawLine(myPen, (int)Left_X, (int)Left_Y, (int)Right_X, (int)Left_Y);

@@ -914,8 +914,6 @@ namespace GRIB2AppTools {
             string sns;
             System.IO.StreamReader sr;
             int i;
-            Exception ex;
-            string s;
             int j;
 
             try {
@@ -964,9 +962,8 @@ namespace GRIB2AppTools {
                 } while (!(sr.Peek() == -1));
                 sr.Close();
                 sr = null;
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1015,9 +1012,8 @@ namespace GRIB2AppTools {
                     clsGRIBCore.gGrib_Data[iYPoint[i], iXPoint[i]] = idData[i];
                 }
 
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1040,8 +1036,6 @@ namespace GRIB2AppTools {
             string sns;
             System.IO.StreamReader sr;
             int i;
-            Exception ex;
-            string s;
             int j;
 
             try {
@@ -1098,9 +1092,8 @@ namespace GRIB2AppTools {
                 } while (!(sr.Peek() == -1));
                 sr.Close();
                 sr = null;
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1149,9 +1142,8 @@ namespace GRIB2AppTools {
                     clsGRIBCore.gGrib_Data[iYPoint[i], iXPoint[i]] = idData[i];
                 }
 
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1173,8 +1165,6 @@ namespace GRIB2AppTools {
             string sns;
             System.IO.StreamReader sr;
             int i;
-            Exception ex;
-            string s;
             int j;
 
             try {
@@ -1230,9 +1220,8 @@ namespace GRIB2AppTools {
                 } while (!(sr.Peek() == -1));
                 sr.Close();
                 sr = null;
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1281,9 +1270,8 @@ namespace GRIB2AppTools {
                     clsGRIBCore.gGrib_Data[iYPoint[i], iXPoint[i]] = idData[i];
                 }
 
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1306,8 +1294,6 @@ namespace GRIB2AppTools {
             string sns;
             System.IO.StreamReader sr;
             int i;
-            Exception ex;
-            string s;
             int j;
 
             try {
@@ -1369,9 +1355,8 @@ namespace GRIB2AppTools {
                 } while (!(sr.Peek() == -1));
                 sr.Close();
                 sr = null;
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }
@@ -1420,9 +1405,8 @@ namespace GRIB2AppTools {
                     clsGRIBCore.gGrib_Data[iYPoint[i], iXPoint[i]] = idData[i];
                 }
 
-            } catch (Exception ex2) {
-                ex = ex2;
-                s = ex.Message;
+            } catch (Exception ex) {
+                string s = ex.Message;
                 iRet = -9000;
                 return iRet;
             }

@@ -61,8 +61,7 @@ namespace GRIB2AppTools
             foreach (string iFileType in Grib2Tools.clsGribDataType.DEF_FILE_TYPE)
             {
                 {
-                    var withBlock = txtSubFile;
-                    withBlock.Items.Add(iFileType.Trim());
+                    txtSubFile.Items.Add(iFileType.Trim());
                     bFiletype = bFiletype + iFileType.Trim() + ",";
                 }
             }
@@ -76,53 +75,43 @@ namespace GRIB2AppTools
             // 年
             cYEAR = int.Parse(string.Format("{0:yyyy}", System.DateTime.Now));
             {
-                var withBlock1 = cmbSt1;
-                withBlock1.Items.Clear();
+                cmbSt1.Items.Clear();
             }
 
             {
-                var withBlock2 = cmbSt2;
-                withBlock2.Items.Clear();
+                cmbSt2.Items.Clear();
             }
 
             {
-                var withBlock3 = cmbSt3;
-                withBlock3.Items.Clear();
+                cmbSt3.Items.Clear();
             }
 
             {
-                var withBlock4 = cmbSt4;
-                withBlock4.Items.Clear();
+                cmbSt4.Items.Clear();
             }
 
             {
-                var withBlock5 = cmbSt5;
-                withBlock5.Items.Clear();
+                cmbSt5.Items.Clear();
             }
 
             {
-                var withBlock6 = cmbEd1;
-                withBlock6.Items.Clear();
+                cmbEd1.Items.Clear();
             }
 
             {
-                var withBlock7 = cmbEd2;
-                withBlock7.Items.Clear();
+                cmbEd2.Items.Clear();
             }
 
             {
-                var withBlock8 = cmbEd3;
-                withBlock8.Items.Clear();
+                cmbEd3.Items.Clear();
             }
 
             {
-                var withBlock9 = cmbEd4;
-                withBlock9.Items.Clear();
+                cmbEd4.Items.Clear();
             }
 
             {
-                var withBlock10 = cmbEd5;
-                withBlock10.Items.Clear();
+                cmbEd5.Items.Clear();
             }
 
             for (int i = 0, loopTo = 50; i <= loopTo; i++)
@@ -177,27 +166,24 @@ namespace GRIB2AppTools
             txtKeidoSt.Text = "*";
             txtKeidoEd.Text = "*";
             {
-                var withBlock11 = cmbOutType;
-                withBlock11.Items.Clear();
-                withBlock11.Items.Add("指定範囲の緯度経度マトリックス出力(日付_時間.CSV)");
-                withBlock11.Items.Add("指定範囲の時系列出力");
+                cmbOutType.Items.Clear();
+                cmbOutType.Items.Add("指定範囲の緯度経度マトリックス出力(日付_時間.CSV)");
+                cmbOutType.Items.Add("指定範囲の時系列出力");
                 if (clsCommon.gDEF_MESH_MODULE_ONOFF_FLAG)
-                    withBlock11.Items.Add("基準地域メッシュ(1/2/3次)単位時系列(1次メッシュ番号.CSV)");
-                withBlock11.SelectedIndex = 0;
+                    cmbOutType.Items.Add("基準地域メッシュ(1/2/3次)単位時系列(1次メッシュ番号.CSV)");
+                cmbOutType.SelectedIndex = 0;
             }
 
             chkStop.Checked = false;
             chkStop.Visible = false;
-            var withBlock12 = lblMsg01;
-            withBlock12.Text = string.Format("-");
+            lblMsg01.Text = string.Format("-");
             lblMsg02.Text = string.Format("");
             txtSubFile.Text = pSubFileName.Trim();
             Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG = 0;
             lblMsg01.Text = "";
             {
-                var withBlock13 = lblFileDemoMsg;
-                withBlock13.ForeColor = System.Drawing.Color.Black;
-                withBlock13.Text = "GRIBファイルのフォルダを指定してください。";
+                lblFileDemoMsg.ForeColor = System.Drawing.Color.Black;
+                lblFileDemoMsg.Text = "GRIBファイルのフォルダを指定してください。";
             }
             // ファイル種類
             if (clsCommon.gVersion_Demo)
@@ -395,8 +381,7 @@ namespace GRIB2AppTools
             txtKeidoCnt.Text = bKEIDO_XY;
             rBtnFileNew.Checked = true;
             {
-                var withBlock14 = lblMsgSt;
-                withBlock14.Text = "----/--/-- --:--:--";
+                lblMsgSt.Text = "----/--/-- --:--:--";
                 proBarLog.Value = 0;
                 lblMsgEd.Text = "----/--/-- --:--:--";
                 // 開始日時／終了日時／プログレスバー
@@ -577,13 +562,12 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("データのディレクトリが存在しません。" + Environment.NewLine + Environment.NewLine + "データのディレクトリを確認してください。", "データのディレクトリ確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock1 = btnGo;
                         grpSetupDate.Enabled = false;
                         grpSetupIdoKeido.Enabled = false;
                         grpOutDataDir.Enabled = false;
                         grpSetupType.Enabled = false;
                         grpSetupOptions.Enabled = false;
-                        withBlock1.Enabled = false;
+                        btnGo.Enabled = false;
                         // 起動ボタン
                         Application.DoEvents();
                         txtGRIBFileIn.Focus();
@@ -599,13 +583,12 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("データファイルが存在しません。" + Environment.NewLine + Environment.NewLine + "データファイルを確認してください。", "データファイル確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock2 = btnGo;
                     grpSetupDate.Enabled = false;
                     grpSetupIdoKeido.Enabled = false;
                     grpOutDataDir.Enabled = false;
                     grpSetupType.Enabled = false;
                     grpSetupOptions.Enabled = false;
-                    withBlock2.Enabled = false;
+                    btnGo.Enabled = false;
                     // 起動ボタン
                     Application.DoEvents();
                     txtGRIBFileIn.Focus();
@@ -625,8 +608,7 @@ namespace GRIB2AppTools
                 if (bYesNo == System.Windows.Forms.DialogResult.No)
                 {
                     {
-                        var withBlock3 = btnGo;
-                        withBlock3.Visible = true;
+                        btnGo.Visible = true;
                         // 起動ボタン
                         btnClose.Visible = true;
                         // 閉じる
@@ -647,13 +629,12 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("抽出変換ファイルが見つかりません。", "抽出変換ファイル確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock4 = btnGo;
                     grpSetupDate.Enabled = false;
                     grpSetupIdoKeido.Enabled = false;
                     grpOutDataDir.Enabled = false;
                     grpSetupType.Enabled = false;
                     grpSetupOptions.Enabled = false;
-                    withBlock4.Enabled = false;
+                    btnGo.Enabled = false;
                     // 起動ボタン
                     Application.DoEvents();
                     txtGRIBFileIn.Focus();
@@ -671,8 +652,7 @@ namespace GRIB2AppTools
                 if (bYesNo == System.Windows.Forms.DialogResult.No)
                 {
                     {
-                        var withBlock5 = btnGo;
-                        withBlock5.Visible = true;
+                        btnGo.Visible = true;
                         // 起動ボタン
                         btnClose.Visible = true;
                         // 閉じる
@@ -750,9 +730,8 @@ namespace GRIB2AppTools
                 {
                     aFile = pGRIB_Files[iID];
                     {
-                        var withBlock6 = lblMsg01;
-                        withBlock6.Text = "ファイル確認中．．．．．暫くお待ちください。";
-                        withBlock6.Update();
+                        lblMsg01.Text = "ファイル確認中．．．．．暫くお待ちください。";
+                        lblMsg01.Update();
                         Application.DoEvents();
                         // 前方一致の最初位置を検索する
                         GRIBFileTime = clsCommon.Get_File_Name(aFile);
@@ -827,9 +806,8 @@ namespace GRIB2AppTools
                     {
                         wFile = pGRIB_Files[iID];
                         {
-                            var withBlock7 = lblMsg01;
-                            withBlock7.Text = "ファイル確認中．．．．．暫くお待ちください。";
-                            withBlock7.Update();
+                            lblMsg01.Text = "ファイル確認中．．．．．暫くお待ちください。";
+                            lblMsg01.Update();
                             Application.DoEvents();
                             // 前方一致の最初位置を検索する
                             GRIBFileTime = clsCommon.Get_File_Name(wFile);
@@ -932,8 +910,7 @@ namespace GRIB2AppTools
                             Grib2Tools.clsGRIBCore.START_GRIBTIME_FLAG = true;
                             clsCommon.gEXEC_Stop_Flag = false;
                             {
-                                var withBlock8 = btnGo;
-                                withBlock8.Visible = false;
+                                btnGo.Visible = false;
                                 // 起動ボタン
                                 chkStop.Checked = false;
                                 // ストップ
@@ -991,12 +968,11 @@ namespace GRIB2AppTools
                                 pDATA_Files[i - s1] = pGRIB_Files[i];
                             // ファイル枚数
                             {
-                                var withBlock9 = proBarLog;
-                                withBlock9.Minimum = 0;
-                                withBlock9.Maximum = pDATA_FilesCnt;
-                                withBlock9.Value = 0;
+                                proBarLog.Minimum = 0;
+                                proBarLog.Maximum = pDATA_FilesCnt;
+                                proBarLog.Value = 0;
                                 if (pDATA_FilesCnt == 1)
-                                    withBlock9.Value = pDATA_FilesCnt;
+                                    proBarLog.Value = pDATA_FilesCnt;
                             }
 
                             lblStatus.Text = "";
@@ -1270,8 +1246,7 @@ namespace GRIB2AppTools
                             }
 
                             {
-                                var withBlock11 = btnGo;
-                                withBlock11.Visible = true;
+                                btnGo.Visible = true;
                                 // 起動ボタン
                                 btnClose.Visible = true;
                                 // 閉じる
@@ -1378,8 +1353,7 @@ namespace GRIB2AppTools
         private void btnInFiles_Click(object sender, EventArgs e)
         {
             {
-                var withBlock = grpSetupDate;
-                withBlock.Enabled = false;
+                grpSetupDate.Enabled = false;
                 // 日付時刻範囲指定
                 grpSetupIdoKeido.Enabled = false;
                 // 緯度/経度範囲指定
@@ -1473,8 +1447,7 @@ namespace GRIB2AppTools
                     string ErrMsg = ex.Message;
                     System.Windows.Forms.MessageBox.Show(ErrMsg, "入力ファイル指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     {
-                        var withBlock1 = grpSetupDate;
-                        withBlock1.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1529,8 +1502,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock2 = grpSetupDate;
-                        withBlock2.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1550,19 +1522,17 @@ namespace GRIB2AppTools
 
                 // ファイルの確認
                 {
-                    var withBlock3 = cmbSt1;
-                    withBlock3.Items.Clear();
-                    withBlock3.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
-                    withBlock3.SelectedIndex = 0;
-                    withBlock3.Refresh();
+                    cmbSt1.Items.Clear();
+                    cmbSt1.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
+                    cmbSt1.SelectedIndex = 0;
+                    cmbSt1.Refresh();
                 }
 
                 {
-                    var withBlock4 = cmbEd1;
-                    withBlock4.Items.Clear();
-                    withBlock4.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
-                    withBlock4.SelectedIndex = 0;
-                    withBlock4.Refresh();
+                    cmbEd1.Items.Clear();
+                    cmbEd1.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
+                    cmbEd1.SelectedIndex = 0;
+                    cmbEd1.Refresh();
                 }
 
                 cmbSt1.Text = Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim();
@@ -1581,8 +1551,7 @@ namespace GRIB2AppTools
                 cmbEd5.Text = Grib2Tools.clsGRIBCore.gGrib_Datemmmm.Trim();
                 // 分
                 {
-                    var withBlock5 = chkAllArea;
-                    withBlock5.Checked = false;
+                    chkAllArea.Checked = false;
                     // 範囲指定緯度経度
                     txtIdoSt.Text = clsCommon.To_Half_AdjustStr(Grib2Tools.clsGRIBCore.gIdo_Start, 7);
                     // 緯度度分秒の変数は通常度少数タイプの下４桁を精度の最高
@@ -1626,8 +1595,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock6 = grpSetupDate;
-                        withBlock6.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1680,8 +1648,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock12 = grpSetupDate;
-                        withBlock12.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1751,8 +1718,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     {
-                        var withBlock7 = grpSetupDate;
-                        withBlock7.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1775,8 +1741,7 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("指定されたフォルダにファイルが見つかりません。", "入力ファイル指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 {
-                    var withBlock8 = grpSetupDate;
-                    withBlock8.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -1799,8 +1764,7 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("取り扱えるファイルの種類が違います。" + Environment.NewLine + Environment.NewLine + "データファイルを確認してください。" + Environment.NewLine + "取り扱えるデータファイルの種類についてお問合せください。", "データファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock9 = grpSetupDate;
-                    withBlock9.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -1819,8 +1783,7 @@ namespace GRIB2AppTools
             else
             {
                 {
-                    var withBlock10 = grpSetupDate;
-                    withBlock10.Enabled = true;
+                    grpSetupDate.Enabled = true;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = true;
                     // 緯度/経度範囲指定
@@ -1935,8 +1898,7 @@ namespace GRIB2AppTools
             if (Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG == 1)
             {
                 {
-                    var withBlock = chkSaveIdoKeidoDir;
-                    withBlock.Visible = true;
+                    chkSaveIdoKeidoDir.Visible = true;
                     chkSaveKeidoDir.Visible = true;
                     chkSaveIdoDir.Visible = true;
                 }
@@ -1946,8 +1908,7 @@ namespace GRIB2AppTools
             else if (cmbOutType.SelectedIndex == 0)
             {
                 {
-                    var withBlock1 = chkSaveIdoKeidoDir;
-                    withBlock1.Visible = false;
+                    chkSaveIdoKeidoDir.Visible = false;
                     chkSaveKeidoDir.Visible = false;
                     chkSaveIdoDir.Visible = false;
                 }
@@ -1957,8 +1918,7 @@ namespace GRIB2AppTools
             else if (cmbOutType.SelectedIndex == 1)
             {
                 {
-                    var withBlock2 = chkSaveIdoKeidoDir;
-                    withBlock2.Visible = true;
+                    chkSaveIdoKeidoDir.Visible = true;
                     chkSaveKeidoDir.Visible = true;
                     chkSaveIdoDir.Visible = true;
                 }
@@ -1972,8 +1932,7 @@ namespace GRIB2AppTools
                 if (cmbOutType.SelectedIndex == 2)
                 {
                     {
-                        var withBlock3 = chkSaveIdoKeidoDir;
-                        withBlock3.Visible = false;
+                        chkSaveIdoKeidoDir.Visible = false;
                         chkSaveKeidoDir.Visible = false;
                         chkSaveIdoDir.Visible = false;
                     }
@@ -1993,8 +1952,7 @@ namespace GRIB2AppTools
                     if (clsCommon.gOk_CancelFlag)
                     {
                         {
-                            var withBlock4 = grpSetupDate;
-                            withBlock4.Enabled = true;
+                            grpSetupDate.Enabled = true;
                             // 日付時刻範囲指定
                             grpSetupIdoKeido.Enabled = false;
                             // 緯度／経度範囲指定
@@ -2026,8 +1984,7 @@ namespace GRIB2AppTools
                     else
                     {
                         {
-                            var withBlock5 = grpSetupDate;
-                            withBlock5.Enabled = true;
+                            grpSetupDate.Enabled = true;
                             // 日付時刻範囲指定
                             grpSetupIdoKeido.Enabled = false;
                             // 緯度／経度範囲指定
@@ -2174,10 +2131,10 @@ namespace GRIB2AppTools
                     {
                         try
                         {
-                            var withBlock = new frm006_SelectOut();
-                            withBlock.ShowDialog();
+                            var iForm = new frm006_SelectOut();
+                            iForm.ShowDialog();
                             // 天気分布の出力項目
-                            withBlock.Dispose();
+                            iForm.Dispose();
                             // フォームによる占有リソースの解放
                         }
                         catch (Exception ex)
@@ -2233,10 +2190,10 @@ namespace GRIB2AppTools
                     {
                         try
                         {
-                            var withBlock1 = new frm006_SelectOut();
-                            withBlock1.ShowDialog();
+                            var iForm = new frm006_SelectOut();
+                            iForm.ShowDialog();
                             // 天気分布の出力項目
-                            withBlock1.Dispose();
+                            iForm.Dispose();
                         }
                         catch (Exception ex)
                         {
@@ -2475,8 +2432,7 @@ namespace GRIB2AppTools
                 }
 
                 {
-                    var withBlock = grpSetupDate;
-                    withBlock.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -2535,8 +2491,7 @@ namespace GRIB2AppTools
                 }
 
                 {
-                    var withBlock3 = grpSetupDate;
-                    withBlock3.Enabled = true;
+                    grpSetupDate.Enabled = true;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = true;
                     // 緯度/経度範囲指定

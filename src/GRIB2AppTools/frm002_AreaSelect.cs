@@ -114,7 +114,7 @@ namespace GRIB2AppTools
                 cmbEd5.Items.Clear();
             }
 
-            for (int i = 0, loopTo = 50; i <= loopTo; i++)
+            for (int i = 0; i <= 50; i++)
             {
                 cmbSt1.Items.Add((object)(cYEAR - i));
                 cmbEd1.Items.Add((object)(cYEAR - i));
@@ -124,7 +124,7 @@ namespace GRIB2AppTools
 
             cmbSt1.SelectedIndex = 0;
             cmbEd1.SelectedIndex = 0;
-            for (int i = 1, loopTo1 = 12; i <= loopTo1; i++)
+            for (int i = 1; i <= 12; i++)
             {
                 cmbSt2.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd2.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -132,7 +132,7 @@ namespace GRIB2AppTools
 
             cmbSt2.SelectedIndex = 0;
             cmbEd2.SelectedIndex = 0;
-            for (int i = 1, loopTo2 = 31; i <= loopTo2; i++)
+            for (int i = 1; i <= 31; i++)
             {
                 cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -140,7 +140,7 @@ namespace GRIB2AppTools
 
             cmbSt3.SelectedIndex = 0;
             cmbEd3.SelectedIndex = 0;
-            for (int i = 0, loopTo3 = 23; i <= loopTo3; i++)
+            for (int i = 0; i <= 23; i++)
             {
                 cmbSt4.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd4.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -149,7 +149,7 @@ namespace GRIB2AppTools
             cmbSt4.SelectedIndex = 0;
             cmbEd4.SelectedIndex = 23;
             int mMM = 0;
-            for (int i = 0, loopTo4 = 11; i <= loopTo4; i++)
+            for (int i = 0; i <= 11; i++)
             {
                 cmbSt5.Items.Add(string.Format("{0,2:0#}", mMM).Trim());
                 cmbEd5.Items.Add(string.Format("{0,2:0#}", mMM).Trim());
@@ -964,7 +964,7 @@ namespace GRIB2AppTools
                             pDATA_FilesCnt = s2 - s1 + 1;
                             // ファイル枚数
                             pDATA_Files = new string[pDATA_FilesCnt];
-                            for (int i = s1, loopTo = s2; i <= loopTo; i++)
+                            for (int i = s1; i <= s2; i++)
                                 pDATA_Files[i - s1] = pGRIB_Files[i];
                             // ファイル枚数
                             {
@@ -1672,14 +1672,14 @@ namespace GRIB2AppTools
                 int i;
                 i = int.Parse(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
                 cmbSt1.Items.Clear();
-                for (int ID_NO = eDataCnt, loopTo = i; ID_NO <= loopTo; ID_NO++)
+                for (int ID_NO = eDataCnt; ID_NO <= i; ID_NO++)
                     cmbSt1.Items.Add(ID_NO.ToString().Trim());
                 // 年数値設定
                 cmbSt1.SelectedIndex = 0;
                 cmbSt1.Refresh();
                 int n = 0;
                 cmbEd1.Items.Clear();
-                for (int ID_NO = eDataCnt, loopTo1 = i; ID_NO <= loopTo1; ID_NO++)
+                for (int ID_NO = eDataCnt; ID_NO <= i; ID_NO++)
                 {
                     cmbEd1.Items.Add(ID_NO.ToString().Trim());
                     // 年数値設定
@@ -2286,7 +2286,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbSt2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbSt3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbSt3.SelectedIndex = 0;
                 cmbSt3.Refresh();
@@ -2308,7 +2308,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbSt2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbSt3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbSt3.SelectedIndex = 0;
                 cmbSt3.Refresh();
@@ -2330,7 +2330,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbEd2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbEd3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.SelectedIndex = iDD - 1;
                 cmbEd3.Refresh();
@@ -2352,7 +2352,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbEd2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbEd3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.SelectedIndex = iDD - 1;
                 cmbEd3.Refresh();

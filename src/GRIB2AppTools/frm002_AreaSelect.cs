@@ -116,8 +116,8 @@ namespace GRIB2AppTools
 
             for (int i = 0; i <= 50; i++)
             {
-                cmbSt1.Items.Add((object)(cYEAR - i));
-                cmbEd1.Items.Add((object)(cYEAR - i));
+                cmbSt1.Items.Add(cYEAR - i);
+                cmbEd1.Items.Add(cYEAR - i);
                 if (cYEAR - i <= 2006)
                     break;
             }
@@ -1052,7 +1052,7 @@ namespace GRIB2AppTools
                             {
                                 case 0:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
 
@@ -1076,13 +1076,13 @@ namespace GRIB2AppTools
 
                                 case 2:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
 
                                 default:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
                             }

@@ -1213,8 +1213,7 @@ namespace GRIB2AppTools
 
                                     case 2:
                                         {
-                                            int bMeshLevel = clsCommon.gDEF_MESH_TYPE;
-                                            Grib2Tools.clsGRIBCore.Core_Read_GRIB2_DataFileMESH(bFile, bOutFile, getFileNums, gStart, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End, bMeshLevel);
+                                            Grib2Tools.clsGRIBCore.Core_Read_GRIB2_DataFileMESH(bFile, bOutFile, getFileNums, gStart, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End, clsCommon.gDEF_MESH_TYPE);
                                             break;
                                         }
                                 }
@@ -1271,8 +1270,8 @@ namespace GRIB2AppTools
             string s;
             s = "";
             double cTotalTime = aElapsedSec * aFilesCnt;
-            int l = (int)(clsCommon.To_Half_Adjust(cTotalTime, 1) + 0.5d);
-            TimeSpan ts = new TimeSpan(0, 0, l);
+            int totalSec = (int)(clsCommon.To_Half_Adjust(cTotalTime, 1) + 0.5d);
+            TimeSpan ts = new TimeSpan(0, 0, totalSec);
             int day = ts.Days;
             int hour = ts.Hours;
             int min = ts.Minutes;

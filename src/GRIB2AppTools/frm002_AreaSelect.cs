@@ -704,7 +704,7 @@ namespace GRIB2AppTools
                 int nn;
                 int s1 = 0;
                 int s2 = 0;
-                bool s2Flag;
+                bool s1Flag;
                 bool bDemoTF;
                 string aFile;
                 string wFile;
@@ -723,7 +723,7 @@ namespace GRIB2AppTools
                 // 選択子ディレクトリ
                 s1 = 0;
                 s2 = 0;
-                s2Flag = false;
+                s1Flag = false;
                 aFile = "";
                 int iID = nn;
                 foreach (string ImpGRIBFile in pGRIB_Files)
@@ -763,11 +763,11 @@ namespace GRIB2AppTools
                         // 日本時間 _ 最小値
                         if (sDate <= sDT && sDT <= eDate)
                         {
-                            if (s2Flag == false)
+                            if (s1Flag == false)
                             {
                                 s1 = iID;
                                 sDateDt = sDT;
-                                s2Flag = true;
+                                s1Flag = true;
                                 break;
                             }
                         }
@@ -778,7 +778,7 @@ namespace GRIB2AppTools
                         break;
                 }
 
-                if (s2Flag == false)
+                if (s1Flag == false)
                 {
                     Cursor = System.Windows.Forms.Cursors.Default;
                     System.Windows.Forms.MessageBox.Show("範囲指定のデータが存在しません。", "範囲指定のデータ確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);

@@ -61,8 +61,7 @@ namespace GRIB2AppTools
             foreach (string iFileType in Grib2Tools.clsGribDataType.DEF_FILE_TYPE)
             {
                 {
-                    var withBlock = txtSubFile;
-                    withBlock.Items.Add(iFileType.Trim());
+                    txtSubFile.Items.Add(iFileType.Trim());
                     bFiletype = bFiletype + iFileType.Trim() + ",";
                 }
             }
@@ -76,66 +75,56 @@ namespace GRIB2AppTools
             // 年
             cYEAR = int.Parse(string.Format("{0:yyyy}", System.DateTime.Now));
             {
-                var withBlock1 = cmbSt1;
-                withBlock1.Items.Clear();
+                cmbSt1.Items.Clear();
             }
 
             {
-                var withBlock2 = cmbSt2;
-                withBlock2.Items.Clear();
+                cmbSt2.Items.Clear();
             }
 
             {
-                var withBlock3 = cmbSt3;
-                withBlock3.Items.Clear();
+                cmbSt3.Items.Clear();
             }
 
             {
-                var withBlock4 = cmbSt4;
-                withBlock4.Items.Clear();
+                cmbSt4.Items.Clear();
             }
 
             {
-                var withBlock5 = cmbSt5;
-                withBlock5.Items.Clear();
+                cmbSt5.Items.Clear();
             }
 
             {
-                var withBlock6 = cmbEd1;
-                withBlock6.Items.Clear();
+                cmbEd1.Items.Clear();
             }
 
             {
-                var withBlock7 = cmbEd2;
-                withBlock7.Items.Clear();
+                cmbEd2.Items.Clear();
             }
 
             {
-                var withBlock8 = cmbEd3;
-                withBlock8.Items.Clear();
+                cmbEd3.Items.Clear();
             }
 
             {
-                var withBlock9 = cmbEd4;
-                withBlock9.Items.Clear();
+                cmbEd4.Items.Clear();
             }
 
             {
-                var withBlock10 = cmbEd5;
-                withBlock10.Items.Clear();
+                cmbEd5.Items.Clear();
             }
 
-            for (int i = 0, loopTo = 50; i <= loopTo; i++)
+            for (int i = 0; i <= 50; i++)
             {
-                cmbSt1.Items.Add((object)(cYEAR - i));
-                cmbEd1.Items.Add((object)(cYEAR - i));
+                cmbSt1.Items.Add(cYEAR - i);
+                cmbEd1.Items.Add(cYEAR - i);
                 if (cYEAR - i <= 2006)
                     break;
             }
 
             cmbSt1.SelectedIndex = 0;
             cmbEd1.SelectedIndex = 0;
-            for (int i = 1, loopTo1 = 12; i <= loopTo1; i++)
+            for (int i = 1; i <= 12; i++)
             {
                 cmbSt2.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd2.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -143,7 +132,7 @@ namespace GRIB2AppTools
 
             cmbSt2.SelectedIndex = 0;
             cmbEd2.SelectedIndex = 0;
-            for (int i = 1, loopTo2 = 31; i <= loopTo2; i++)
+            for (int i = 1; i <= 31; i++)
             {
                 cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -151,7 +140,7 @@ namespace GRIB2AppTools
 
             cmbSt3.SelectedIndex = 0;
             cmbEd3.SelectedIndex = 0;
-            for (int i = 0, loopTo3 = 23; i <= loopTo3; i++)
+            for (int i = 0; i <= 23; i++)
             {
                 cmbSt4.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd4.Items.Add(string.Format("{0,2:0#}", i).Trim());
@@ -160,7 +149,7 @@ namespace GRIB2AppTools
             cmbSt4.SelectedIndex = 0;
             cmbEd4.SelectedIndex = 23;
             int mMM = 0;
-            for (int i = 0, loopTo4 = 11; i <= loopTo4; i++)
+            for (int i = 0; i <= 11; i++)
             {
                 cmbSt5.Items.Add(string.Format("{0,2:0#}", mMM).Trim());
                 cmbEd5.Items.Add(string.Format("{0,2:0#}", mMM).Trim());
@@ -177,27 +166,24 @@ namespace GRIB2AppTools
             txtKeidoSt.Text = "*";
             txtKeidoEd.Text = "*";
             {
-                var withBlock11 = cmbOutType;
-                withBlock11.Items.Clear();
-                withBlock11.Items.Add("指定範囲の緯度経度マトリックス出力(日付_時間.CSV)");
-                withBlock11.Items.Add("指定範囲の時系列出力");
+                cmbOutType.Items.Clear();
+                cmbOutType.Items.Add("指定範囲の緯度経度マトリックス出力(日付_時間.CSV)");
+                cmbOutType.Items.Add("指定範囲の時系列出力");
                 if (clsCommon.gDEF_MESH_MODULE_ONOFF_FLAG)
-                    withBlock11.Items.Add("基準地域メッシュ(1/2/3次)単位時系列(1次メッシュ番号.CSV)");
-                withBlock11.SelectedIndex = 0;
+                    cmbOutType.Items.Add("基準地域メッシュ(1/2/3次)単位時系列(1次メッシュ番号.CSV)");
+                cmbOutType.SelectedIndex = 0;
             }
 
             chkStop.Checked = false;
             chkStop.Visible = false;
-            var withBlock12 = lblMsg01;
-            withBlock12.Text = string.Format("-");
+            lblMsg01.Text = string.Format("-");
             lblMsg02.Text = string.Format("");
             txtSubFile.Text = pSubFileName.Trim();
             Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG = 0;
             lblMsg01.Text = "";
             {
-                var withBlock13 = lblFileDemoMsg;
-                withBlock13.ForeColor = System.Drawing.Color.Black;
-                withBlock13.Text = "GRIBファイルのフォルダを指定してください。";
+                lblFileDemoMsg.ForeColor = System.Drawing.Color.Black;
+                lblFileDemoMsg.Text = "GRIBファイルのフォルダを指定してください。";
             }
             // ファイル種類
             if (clsCommon.gVersion_Demo)
@@ -395,8 +381,7 @@ namespace GRIB2AppTools
             txtKeidoCnt.Text = bKEIDO_XY;
             rBtnFileNew.Checked = true;
             {
-                var withBlock14 = lblMsgSt;
-                withBlock14.Text = "----/--/-- --:--:--";
+                lblMsgSt.Text = "----/--/-- --:--:--";
                 proBarLog.Value = 0;
                 lblMsgEd.Text = "----/--/-- --:--:--";
                 // 開始日時／終了日時／プログレスバー
@@ -577,13 +562,12 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("データのディレクトリが存在しません。" + Environment.NewLine + Environment.NewLine + "データのディレクトリを確認してください。", "データのディレクトリ確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock1 = btnGo;
                         grpSetupDate.Enabled = false;
                         grpSetupIdoKeido.Enabled = false;
                         grpOutDataDir.Enabled = false;
                         grpSetupType.Enabled = false;
                         grpSetupOptions.Enabled = false;
-                        withBlock1.Enabled = false;
+                        btnGo.Enabled = false;
                         // 起動ボタン
                         Application.DoEvents();
                         txtGRIBFileIn.Focus();
@@ -599,13 +583,12 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("データファイルが存在しません。" + Environment.NewLine + Environment.NewLine + "データファイルを確認してください。", "データファイル確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock2 = btnGo;
                     grpSetupDate.Enabled = false;
                     grpSetupIdoKeido.Enabled = false;
                     grpOutDataDir.Enabled = false;
                     grpSetupType.Enabled = false;
                     grpSetupOptions.Enabled = false;
-                    withBlock2.Enabled = false;
+                    btnGo.Enabled = false;
                     // 起動ボタン
                     Application.DoEvents();
                     txtGRIBFileIn.Focus();
@@ -625,8 +608,7 @@ namespace GRIB2AppTools
                 if (bYesNo == System.Windows.Forms.DialogResult.No)
                 {
                     {
-                        var withBlock3 = btnGo;
-                        withBlock3.Visible = true;
+                        btnGo.Visible = true;
                         // 起動ボタン
                         btnClose.Visible = true;
                         // 閉じる
@@ -647,13 +629,12 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("抽出変換ファイルが見つかりません。", "抽出変換ファイル確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock4 = btnGo;
                     grpSetupDate.Enabled = false;
                     grpSetupIdoKeido.Enabled = false;
                     grpOutDataDir.Enabled = false;
                     grpSetupType.Enabled = false;
                     grpSetupOptions.Enabled = false;
-                    withBlock4.Enabled = false;
+                    btnGo.Enabled = false;
                     // 起動ボタン
                     Application.DoEvents();
                     txtGRIBFileIn.Focus();
@@ -671,8 +652,7 @@ namespace GRIB2AppTools
                 if (bYesNo == System.Windows.Forms.DialogResult.No)
                 {
                     {
-                        var withBlock5 = btnGo;
-                        withBlock5.Visible = true;
+                        btnGo.Visible = true;
                         // 起動ボタン
                         btnClose.Visible = true;
                         // 閉じる
@@ -724,7 +704,7 @@ namespace GRIB2AppTools
                 int nn;
                 int s1 = 0;
                 int s2 = 0;
-                bool s2Flag;
+                bool s1Flag;
                 bool bDemoTF;
                 string aFile;
                 string wFile;
@@ -743,16 +723,15 @@ namespace GRIB2AppTools
                 // 選択子ディレクトリ
                 s1 = 0;
                 s2 = 0;
-                s2Flag = false;
+                s1Flag = false;
                 aFile = "";
                 int iID = nn;
                 foreach (string ImpGRIBFile in pGRIB_Files)
                 {
                     aFile = pGRIB_Files[iID];
                     {
-                        var withBlock6 = lblMsg01;
-                        withBlock6.Text = "ファイル確認中．．．．．暫くお待ちください。";
-                        withBlock6.Update();
+                        lblMsg01.Text = "ファイル確認中．．．．．暫くお待ちください。";
+                        lblMsg01.Update();
                         Application.DoEvents();
                         // 前方一致の最初位置を検索する
                         GRIBFileTime = clsCommon.Get_File_Name(aFile);
@@ -784,11 +763,11 @@ namespace GRIB2AppTools
                         // 日本時間 _ 最小値
                         if (sDate <= sDT && sDT <= eDate)
                         {
-                            if (s2Flag == false)
+                            if (s1Flag == false)
                             {
                                 s1 = iID;
                                 sDateDt = sDT;
-                                s2Flag = true;
+                                s1Flag = true;
                                 break;
                             }
                         }
@@ -799,7 +778,7 @@ namespace GRIB2AppTools
                         break;
                 }
 
-                if (s2Flag == false)
+                if (s1Flag == false)
                 {
                     Cursor = System.Windows.Forms.Cursors.Default;
                     System.Windows.Forms.MessageBox.Show("範囲指定のデータが存在しません。", "範囲指定のデータ確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
@@ -827,9 +806,8 @@ namespace GRIB2AppTools
                     {
                         wFile = pGRIB_Files[iID];
                         {
-                            var withBlock7 = lblMsg01;
-                            withBlock7.Text = "ファイル確認中．．．．．暫くお待ちください。";
-                            withBlock7.Update();
+                            lblMsg01.Text = "ファイル確認中．．．．．暫くお待ちください。";
+                            lblMsg01.Update();
                             Application.DoEvents();
                             // 前方一致の最初位置を検索する
                             GRIBFileTime = clsCommon.Get_File_Name(wFile);
@@ -932,8 +910,7 @@ namespace GRIB2AppTools
                             Grib2Tools.clsGRIBCore.START_GRIBTIME_FLAG = true;
                             clsCommon.gEXEC_Stop_Flag = false;
                             {
-                                var withBlock8 = btnGo;
-                                withBlock8.Visible = false;
+                                btnGo.Visible = false;
                                 // 起動ボタン
                                 chkStop.Checked = false;
                                 // ストップ
@@ -987,16 +964,15 @@ namespace GRIB2AppTools
                             pDATA_FilesCnt = s2 - s1 + 1;
                             // ファイル枚数
                             pDATA_Files = new string[pDATA_FilesCnt];
-                            for (int i = s1, loopTo = s2; i <= loopTo; i++)
+                            for (int i = s1; i <= s2; i++)
                                 pDATA_Files[i - s1] = pGRIB_Files[i];
                             // ファイル枚数
                             {
-                                var withBlock9 = proBarLog;
-                                withBlock9.Minimum = 0;
-                                withBlock9.Maximum = pDATA_FilesCnt;
-                                withBlock9.Value = 0;
+                                proBarLog.Minimum = 0;
+                                proBarLog.Maximum = pDATA_FilesCnt;
+                                proBarLog.Value = 0;
                                 if (pDATA_FilesCnt == 1)
-                                    withBlock9.Value = pDATA_FilesCnt;
+                                    proBarLog.Value = pDATA_FilesCnt;
                             }
 
                             lblStatus.Text = "";
@@ -1076,7 +1052,7 @@ namespace GRIB2AppTools
                             {
                                 case 0:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
 
@@ -1100,13 +1076,13 @@ namespace GRIB2AppTools
 
                                 case 2:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
 
                                 default:
                                     {
-                                        bTotalTime = Total_ElapsedStr((double)2, pDATA_FilesCnt);
+                                        bTotalTime = Total_ElapsedStr(2d, pDATA_FilesCnt);
                                         break;
                                     }
                             }
@@ -1237,8 +1213,7 @@ namespace GRIB2AppTools
 
                                     case 2:
                                         {
-                                            int bMeshLevel = clsCommon.gDEF_MESH_TYPE;
-                                            Grib2Tools.clsGRIBCore.Core_Read_GRIB2_DataFileMESH(bFile, bOutFile, getFileNums, gStart, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End, bMeshLevel);
+                                            Grib2Tools.clsGRIBCore.Core_Read_GRIB2_DataFileMESH(bFile, bOutFile, getFileNums, gStart, bArea_Ido_Start, bArea_Keido_Start, bArea_Ido_End, bArea_Keido_End, clsCommon.gDEF_MESH_TYPE);
                                             break;
                                         }
                                 }
@@ -1270,8 +1245,7 @@ namespace GRIB2AppTools
                             }
 
                             {
-                                var withBlock11 = btnGo;
-                                withBlock11.Visible = true;
+                                btnGo.Visible = true;
                                 // 起動ボタン
                                 btnClose.Visible = true;
                                 // 閉じる
@@ -1296,8 +1270,8 @@ namespace GRIB2AppTools
             string s;
             s = "";
             double cTotalTime = aElapsedSec * aFilesCnt;
-            int l = (int)(clsCommon.To_Half_Adjust(cTotalTime, 1) + 0.5d);
-            TimeSpan ts = new TimeSpan(0, 0, l);
+            int totalSec = (int)(clsCommon.To_Half_Adjust(cTotalTime, 1) + 0.5d);
+            TimeSpan ts = new TimeSpan(0, 0, totalSec);
             int day = ts.Days;
             int hour = ts.Hours;
             int min = ts.Minutes;
@@ -1378,8 +1352,7 @@ namespace GRIB2AppTools
         private void btnInFiles_Click(object sender, EventArgs e)
         {
             {
-                var withBlock = grpSetupDate;
-                withBlock.Enabled = false;
+                grpSetupDate.Enabled = false;
                 // 日付時刻範囲指定
                 grpSetupIdoKeido.Enabled = false;
                 // 緯度/経度範囲指定
@@ -1473,8 +1446,7 @@ namespace GRIB2AppTools
                     string ErrMsg = ex.Message;
                     System.Windows.Forms.MessageBox.Show(ErrMsg, "入力ファイル指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     {
-                        var withBlock1 = grpSetupDate;
-                        withBlock1.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1529,8 +1501,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock2 = grpSetupDate;
-                        withBlock2.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1550,19 +1521,17 @@ namespace GRIB2AppTools
 
                 // ファイルの確認
                 {
-                    var withBlock3 = cmbSt1;
-                    withBlock3.Items.Clear();
-                    withBlock3.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
-                    withBlock3.SelectedIndex = 0;
-                    withBlock3.Refresh();
+                    cmbSt1.Items.Clear();
+                    cmbSt1.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
+                    cmbSt1.SelectedIndex = 0;
+                    cmbSt1.Refresh();
                 }
 
                 {
-                    var withBlock4 = cmbEd1;
-                    withBlock4.Items.Clear();
-                    withBlock4.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
-                    withBlock4.SelectedIndex = 0;
-                    withBlock4.Refresh();
+                    cmbEd1.Items.Clear();
+                    cmbEd1.Items.Add(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
+                    cmbEd1.SelectedIndex = 0;
+                    cmbEd1.Refresh();
                 }
 
                 cmbSt1.Text = Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim();
@@ -1581,8 +1550,7 @@ namespace GRIB2AppTools
                 cmbEd5.Text = Grib2Tools.clsGRIBCore.gGrib_Datemmmm.Trim();
                 // 分
                 {
-                    var withBlock5 = chkAllArea;
-                    withBlock5.Checked = false;
+                    chkAllArea.Checked = false;
                     // 範囲指定緯度経度
                     txtIdoSt.Text = clsCommon.To_Half_AdjustStr(Grib2Tools.clsGRIBCore.gIdo_Start, 7);
                     // 緯度度分秒の変数は通常度少数タイプの下４桁を精度の最高
@@ -1626,8 +1594,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock6 = grpSetupDate;
-                        withBlock6.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1680,8 +1647,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                     {
-                        var withBlock12 = grpSetupDate;
-                        withBlock12.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1705,14 +1671,14 @@ namespace GRIB2AppTools
                 int i;
                 i = int.Parse(Grib2Tools.clsGRIBCore.gGrib_DateYYYY.Trim());
                 cmbSt1.Items.Clear();
-                for (int ID_NO = eDataCnt, loopTo = i; ID_NO <= loopTo; ID_NO++)
+                for (int ID_NO = eDataCnt; ID_NO <= i; ID_NO++)
                     cmbSt1.Items.Add(ID_NO.ToString().Trim());
                 // 年数値設定
                 cmbSt1.SelectedIndex = 0;
                 cmbSt1.Refresh();
                 int n = 0;
                 cmbEd1.Items.Clear();
-                for (int ID_NO = eDataCnt, loopTo1 = i; ID_NO <= loopTo1; ID_NO++)
+                for (int ID_NO = eDataCnt; ID_NO <= i; ID_NO++)
                 {
                     cmbEd1.Items.Add(ID_NO.ToString().Trim());
                     // 年数値設定
@@ -1751,8 +1717,7 @@ namespace GRIB2AppTools
                 {
                     System.Windows.Forms.MessageBox.Show("違う種類のGRIBファイルが指定されております。", "GRIBファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                     {
-                        var withBlock7 = grpSetupDate;
-                        withBlock7.Enabled = false;
+                        grpSetupDate.Enabled = false;
                         // 日付時刻範囲指定
                         grpSetupIdoKeido.Enabled = false;
                         // 緯度/経度範囲指定
@@ -1775,8 +1740,7 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("指定されたフォルダにファイルが見つかりません。", "入力ファイル指定確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
                 {
-                    var withBlock8 = grpSetupDate;
-                    withBlock8.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -1799,8 +1763,7 @@ namespace GRIB2AppTools
             {
                 System.Windows.Forms.MessageBox.Show("取り扱えるファイルの種類が違います。" + Environment.NewLine + Environment.NewLine + "データファイルを確認してください。" + Environment.NewLine + "取り扱えるデータファイルの種類についてお問合せください。", "データファイル種類確認", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Exclamation);
                 {
-                    var withBlock9 = grpSetupDate;
-                    withBlock9.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -1819,8 +1782,7 @@ namespace GRIB2AppTools
             else
             {
                 {
-                    var withBlock10 = grpSetupDate;
-                    withBlock10.Enabled = true;
+                    grpSetupDate.Enabled = true;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = true;
                     // 緯度/経度範囲指定
@@ -1935,8 +1897,7 @@ namespace GRIB2AppTools
             if (Grib2Tools.clsGRIBCore.FILETYPE_CSV_FLAG == 1)
             {
                 {
-                    var withBlock = chkSaveIdoKeidoDir;
-                    withBlock.Visible = true;
+                    chkSaveIdoKeidoDir.Visible = true;
                     chkSaveKeidoDir.Visible = true;
                     chkSaveIdoDir.Visible = true;
                 }
@@ -1946,8 +1907,7 @@ namespace GRIB2AppTools
             else if (cmbOutType.SelectedIndex == 0)
             {
                 {
-                    var withBlock1 = chkSaveIdoKeidoDir;
-                    withBlock1.Visible = false;
+                    chkSaveIdoKeidoDir.Visible = false;
                     chkSaveKeidoDir.Visible = false;
                     chkSaveIdoDir.Visible = false;
                 }
@@ -1957,8 +1917,7 @@ namespace GRIB2AppTools
             else if (cmbOutType.SelectedIndex == 1)
             {
                 {
-                    var withBlock2 = chkSaveIdoKeidoDir;
-                    withBlock2.Visible = true;
+                    chkSaveIdoKeidoDir.Visible = true;
                     chkSaveKeidoDir.Visible = true;
                     chkSaveIdoDir.Visible = true;
                 }
@@ -1972,8 +1931,7 @@ namespace GRIB2AppTools
                 if (cmbOutType.SelectedIndex == 2)
                 {
                     {
-                        var withBlock3 = chkSaveIdoKeidoDir;
-                        withBlock3.Visible = false;
+                        chkSaveIdoKeidoDir.Visible = false;
                         chkSaveKeidoDir.Visible = false;
                         chkSaveIdoDir.Visible = false;
                     }
@@ -1993,8 +1951,7 @@ namespace GRIB2AppTools
                     if (clsCommon.gOk_CancelFlag)
                     {
                         {
-                            var withBlock4 = grpSetupDate;
-                            withBlock4.Enabled = true;
+                            grpSetupDate.Enabled = true;
                             // 日付時刻範囲指定
                             grpSetupIdoKeido.Enabled = false;
                             // 緯度／経度範囲指定
@@ -2026,8 +1983,7 @@ namespace GRIB2AppTools
                     else
                     {
                         {
-                            var withBlock5 = grpSetupDate;
-                            withBlock5.Enabled = true;
+                            grpSetupDate.Enabled = true;
                             // 日付時刻範囲指定
                             grpSetupIdoKeido.Enabled = false;
                             // 緯度／経度範囲指定
@@ -2174,10 +2130,10 @@ namespace GRIB2AppTools
                     {
                         try
                         {
-                            var withBlock = new frm006_SelectOut();
-                            withBlock.ShowDialog();
+                            var iForm = new frm006_SelectOut();
+                            iForm.ShowDialog();
                             // 天気分布の出力項目
-                            withBlock.Dispose();
+                            iForm.Dispose();
                             // フォームによる占有リソースの解放
                         }
                         catch (Exception ex)
@@ -2233,10 +2189,10 @@ namespace GRIB2AppTools
                     {
                         try
                         {
-                            var withBlock1 = new frm006_SelectOut();
-                            withBlock1.ShowDialog();
+                            var iForm = new frm006_SelectOut();
+                            iForm.ShowDialog();
                             // 天気分布の出力項目
-                            withBlock1.Dispose();
+                            iForm.Dispose();
                         }
                         catch (Exception ex)
                         {
@@ -2329,7 +2285,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbSt2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbSt3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbSt3.SelectedIndex = 0;
                 cmbSt3.Refresh();
@@ -2351,7 +2307,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbSt2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbSt3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbSt3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbSt3.SelectedIndex = 0;
                 cmbSt3.Refresh();
@@ -2373,7 +2329,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbEd2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbEd3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.SelectedIndex = iDD - 1;
                 cmbEd3.Refresh();
@@ -2395,7 +2351,7 @@ namespace GRIB2AppTools
                 iMM = int.Parse(cmbEd2.Text.Trim());
                 iDD = System.DateTime.DaysInMonth(iYYYY, iMM);
                 cmbEd3.Items.Clear();
-                for (int i = 1, loopTo = iDD; i <= loopTo; i++)
+                for (int i = 1; i <= iDD; i++)
                     cmbEd3.Items.Add(string.Format("{0,2:0#}", i).Trim());
                 cmbEd3.SelectedIndex = iDD - 1;
                 cmbEd3.Refresh();
@@ -2475,8 +2431,7 @@ namespace GRIB2AppTools
                 }
 
                 {
-                    var withBlock = grpSetupDate;
-                    withBlock.Enabled = false;
+                    grpSetupDate.Enabled = false;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = false;
                     // 緯度/経度範囲指定
@@ -2535,8 +2490,7 @@ namespace GRIB2AppTools
                 }
 
                 {
-                    var withBlock3 = grpSetupDate;
-                    withBlock3.Enabled = true;
+                    grpSetupDate.Enabled = true;
                     // 日付時刻範囲指定
                     grpSetupIdoKeido.Enabled = true;
                     // 緯度/経度範囲指定
